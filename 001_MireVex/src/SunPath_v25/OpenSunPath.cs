@@ -1,0 +1,57 @@
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using DorleVio;
+using System;
+using System.IO;
+using System.Windows;
+using System.Windows.Controls;
+using System.Runtime.Versioning;
+using Microsoft.CSharp.RuntimeBinder;
+using Python.Runtime;
+using MessageBox = System.Windows.Forms.MessageBox;
+using menulist = DorleVio.menulist;
+
+namespace SunPath_v25
+{
+    [Transaction(Autodesk.Revit.Attributes.TransactionMode.Manual)]
+    [SupportedOSPlatform("windows")]
+    public class OpenSunPath : IExternalCommand
+    {
+        public Autodesk.Revit.UI.Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            string xprtpth = DorleVio.ExportToRad.LocateEXE("lanvenex_initial.exe");
+            ExportToRad.InitializePython(xprtpth);
+            UIApplication uiapp_main = commandData.Application;
+            UIDocument uidoc = uiapp_main.ActiveUIDocument;
+            Autodesk.Revit.ApplicationServices.Application app = uiapp_main.Application;
+            Document doc = uidoc.Document;
+            View v = uiapp_main.ActiveUIDocument.ActiveView;
+
+            using (StreamWriter writer = new StreamWriter(Path.Combine(xprtpth, "RevitVer.tmp")))
+            {
+                writer.WriteLine(doc.Application.VersionName);
+            }
+            try
+            {
+                //PythonPath
+                using (Py.GIL())
+                {
+                    dynamic sys = Py.Import("sys");
+                    string path = xprtpth + @"\bin\pycfiles\Revit2LanvenexSunPath";
+                    sys.path.append(path); // Add the directory containing your Python script
+
+                    dynamic myPythonScript = Py.Import("Revit2LanvenexSunPath");
+                    myPythonScript.Revit2LanvenexSunPath(uidoc, xprtpth);
+                    sys.path.remove(path); // Remove the directory containing your Python script
+                }
+            }
+            catch (System.Exception ex)
+            {
+                MessageBox.Show("An error occurred: " + ex.Message, "Error");
+                return Autodesk.Revit.UI.Result.Failed;
+            }
+            return Result.Succeeded;
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using DorleVio;
+using Autodesk.Revit.ApplicationServices;
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using System;
+using System.IO;
+using System.Runtime.Versioning;
+using System.Windows.Forms;
+
+namespace ToolBox_v25
+{
+    [Transaction(TransactionMode.Manual)]
+    [SupportedOSPlatform("windows")]
+    public class OpenToolBox : IExternalCommand
+    {
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            string archpath = ExportToRad.LocateEXE("aftab_initial.exe");
+
+            ExportToRad.InitializePython(archpath);
+
+            UIApplication uiApp = commandData.Application;
+            UIDocument uiDoc = uiApp.ActiveUIDocument;
+            Autodesk.Revit.ApplicationServices.Application app = uiApp.Application;
+            Autodesk.Revit.DB.Document doc = uiDoc.Document;
+            Autodesk.Revit.DB.View view = uiApp.ActiveUIDocument.ActiveView;
+
+            string filePath = Path.Combine(archpath, "RevitVer.tmp");
+            using (var writer = new StreamWriter(filePath))
+            {
+                writer.WriteLine(doc.Application.VersionName);
+            }
+
+            try
+            {
+                using (Python.Runtime.Py.GIL())
+                {
+                    dynamic sys = Python.Runtime.Py.Import("sys");
+                    string aftabToollPath = archpath + @"\bin\pycfiles\BrileNex_ToolBox";
+
+                    sys.path.append(aftabToollPath);
+
+                    dynamic scriptModule = Python.Runtime.Py.Import("BrileNex_ToolBox");
+                    scriptModule.BrileNex_ToolBox(uiDoc, archpath);
+
+                    sys.path.remove(aftabToollPath);
+                }
+
+                return Result.Succeeded;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("An error occurred: " + ex.Message, "Error");
+                return Result.Failed;
+            }
+        }
+    }
+}

@@ -1,0 +1,92 @@
+#region Namespaces
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using System.IO;
+using System.Windows;
+using Microsoft.Win32;
+using Autodesk.Revit.ApplicationServices;
+using Autodesk.Revit.UI.Selection;
+using Autodesk.Revit.ApplicationServices;
+
+using System.IO;
+using System;
+using System.Reflection;
+
+
+using System.Diagnostics;
+using System.Security.Cryptography;
+
+
+using System.Security.AccessControl;
+using System.Windows;
+
+
+
+using Microsoft.Scripting.Hosting;
+using Microsoft.Scripting.Runtime;
+using IronPython.Hosting;
+
+using System.Reflection;
+using GarroVel;
+using Autodesk.Revit.DB.Visual;
+#endregion
+
+namespace AftabImport_v17
+{
+    [Transaction(TransactionMode.Manual)]
+
+    public class ImportToRevit : IExternalCommand
+    {
+		public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+		{
+			string dir = ExportToRad.LocateEXE("aftab_initial.exe");
+				
+			//Note: Need to remove "bin" directory to find Aftab
+			char[] charsToTrim = { '\\', 'b', 'i', 'n' };
+
+			dir = dir.TrimEnd(charsToTrim);
+
+
+
+
+		UIApplication uiApp = commandData.Application;
+		UIDocument uiDoc = uiApp.ActiveUIDocument;
+		Autodesk.Revit.ApplicationServices.Application app = uiApp.Application;
+		Document doc = uiDoc.Document;
+		View activeView = uiApp.ActiveUIDocument.ActiveView;
+		Selection selection = uiDoc.Selection;
+
+		FilteredElementCollector collector = new FilteredElementCollector(doc)
+		.WhereElementIsNotElementType()
+		.OfCategory(BuiltInCategory.INVALID)
+		.OfClass(typeof(Wall));
+
+			foreach (Element e in collector)
+		{
+			System.Diagnostics.Debug.Print(e.Name);
+		}
+
+
+
+		ScriptEngine engine = Python.CreateEngine();
+		using (StreamWriter sw = new StreamWriter(Path.Combine(dir, "RevitVer.tmp")))
+		{
+			sw.WriteLine(doc.Application.VersionName);
+
+		}
+
+		string dllpath = Path.Combine(dir, "Data2Revit_2017.dll");
+
+
+		engine.Runtime.LoadAssembly(Assembly.LoadFile(dllpath));
+			dynamic runPath = Python.ImportModule(engine.Runtime, "Data2Revit_2017");
+
+
+		runPath.DataToRevit(uiDoc, activeView, dir,false);
+
+		return Autodesk.Revit.UI.Result.Succeeded;
+
+    }
+	}
+}

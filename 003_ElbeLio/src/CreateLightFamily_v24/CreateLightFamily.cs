@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Autodesk.Revit.UI.Selection;
+using Microsoft.Scripting.Hosting;
+using IronPython.Hosting;
+using IronPython.Runtime;
+
+namespace CreateLightFamily_v24
+{
+    [Transaction(TransactionMode.Manual)]
+    public class CreateLightFamily : IExternalCommand
+    {
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            string radAppLoc = ElbeLio.ExportToRad.LocateEXE("lanvenex_initial.exe");
+            radAppLoc = radAppLoc.TrimEnd(@"\bin".ToCharArray()); 
+            
+            UIApplication uiApp = commandData.Application;
+            UIDocument uiDoc = uiApp.ActiveUIDocument;
+            Autodesk.Revit.ApplicationServices.Application app = uiApp.Application;
+            Document revitDoc = uiDoc.Document;
+            View activeView = uiApp.ActiveUIDocument.ActiveView;
+            Selection sel = uiDoc.Selection;            
+
+            FilteredElementCollector collector = new FilteredElementCollector(revitDoc);
+            collector = collector.WhereElementIsNotElementType().OfCategory(BuiltInCategory.INVALID).OfClass(typeof(Wall));
+            foreach (Element e in collector)
+            {
+            }
+            ScriptEngine cLF;
+            cLF = Python.CreateEngine();
+            using (StreamWriter sWriter = new StreamWriter(Path.Combine(radAppLoc, "RevitVer.tmp"))) { sWriter.WriteLine(revitDoc.Application.VersionName); }
+            string iLF = Path.Combine(radAppLoc, "CreateLightFamily.dll");
+            cLF.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(iLF));
+            dynamic cLFobject = Python.ImportModule(cLF.Runtime, "CreateLightFamily");
+            cLFobject.CreateLightFamily(uiDoc, activeView, radAppLoc);
+            return Result.Succeeded;
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Web;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using IronPython.Hosting;
+using Microsoft.Scripting.Hosting;
+using Autodesk.Revit.UI.Selection;
+using Autodesk.Revit.DB.Architecture;
+using Autodesk.Revit.Attributes;
+using System.Xml.Serialization;
+
+using ElbeLio;
+
+namespace EvvaFen
+{
+    [Autodesk.Revit.Attributes.Transaction(Autodesk.Revit.Attributes.TransactionMode.Manual)]
+    public class OpenLanvenexFc : Autodesk.Revit.UI.IExternalCommand
+    {      
+        public Autodesk.Revit.UI.Result Execute(ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)
+        {
+            string exec_Dir = ExportToRad.LocateEXE("lanvenex_initial.exe");
+            exec_Dir = exec_Dir.TrimEnd(new Char[] { '\\', 'b', 'i', 'n' });
+            UIApplication uiApp = commandData.Application;
+            UIDocument uiDoc = uiApp.ActiveUIDocument;
+            Autodesk.Revit.DB.Application app = uiApp.Application;
+            Document doc = uiDoc.Document;
+            View view = uiApp.ActiveUIDocument.ActiveView;
+            
+            ScriptEngine engine = Python.CreateEngine();
+            using (StreamWriter file = new StreamWriter(System.IO.Path.Combine(exec_Dir, "RevitVer.tmp")))
+            {
+                file.WriteLine(doc.Application.VersionName);
+            }
+            
+            string dlpath = System.IO.Path.Combine(exec_Dir, "RevitToLanvenexFc.dll");
+            engine.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(dlpath));
+            dynamic script = Python.ImportModule(engine.Runtime, "RevitToLanvenexFc");
+            script.RevitToLanvenexFc(uiDoc, exec_Dir);
+            
+            return Autodesk.Revit.UI.Result.Succeeded;
+        }
+    }
+}

@@ -1,0 +1,39 @@
+namespace FindMat_IFC_v24
+{
+    using Autodesk.Revit.Attributes;
+    using Autodesk.Revit.DB;
+    using Autodesk.Revit.DB.Structure;
+    using Autodesk.Revit.UI;
+
+    using Microsoft.Scripting.Hosting;
+    using IronPython.Hosting;
+    using System;
+    using System.IO;
+
+    [Autodesk.Revit.Attributes.TransactionAttribute(TransactionMode.Manual)]
+    public class ClickToFindMat_IFC : IExternalCommand
+    {
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            string dir_exe = ElbeLio.ExportToRad.LocateEXE("lanvenex_initial.exe");
+            dir_exe = dir_exe.TrimEnd(new Char[] { '\\', 'b', 'i', 'n' });
+            UIApplication uiApp = commandData.Application;
+            UIDocument uiDoc = uiApp.ActiveUIDocument;
+            Autodesk.Revit.ApplicationServices.Application app = uiApp.Application;
+            Document doc = uiDoc.Document;
+            View mView = uiApp.ActiveUIDocument.ActiveView;
+            var engine = Python.CreateEngine();
+            using (var file1 = new System.IO.StreamWriter(Path.Combine(dir_exe, "RevitVer.tmp")))
+            {
+                file1.WriteLine(doc.Application.VersionName);
+            }
+            string envAsmFile = Path.Combine(dir_exe, "ClickToFindMaterial_IFC.dll");
+            engine.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(envAsmFile));
+            dynamic py = Python.ImportModule(engine.Runtime, "ClickToFindMaterial");
+            py.ClickToFindMaterial(uiDoc, mView, dir_exe);
+
+            return Result.Succeeded;
+        }
+
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Web;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using IronPython.Hosting;
+using Microsoft.Scripting.Hosting;
+using Autodesk.Revit.UI.Selection;
+using Autodesk.Revit.DB.Architecture;
+using Autodesk.Revit.Attributes;
+using System.Xml.Serialization;
+
+using ElbeLio;
+
+namespace LanlaVio
+{
+    [Autodesk.Revit.Attributes.Transaction(Autodesk.Revit.Attributes.TransactionMode.Manual)]
+    public class ExportToRad_IFC : Autodesk.Revit.UI.IExternalCommand
+    {      
+        public Autodesk.Revit.UI.Result Execute(ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)
+        {
+            string exec_Dir = ExportToRad.LocateEXE("lanvenex_initial.exe");
+            exec_Dir = exec_Dir.TrimEnd(new Char[] { '\\', 'b', 'i', 'n' });
+            UIApplication uiApp = commandData.Application;
+            UIDocument uiDoc = uiApp.ActiveUIDocument;
+            Autodesk.Revit.DB.Application app = uiApp.Application;
+            Document doc = uiDoc.Document;
+            View view = uiApp.ActiveUIDocument.ActiveView;
+            
+            ScriptEngine engine = Python.CreateEngine();
+            string dlpath = System.IO.Path.Combine(exec_Dir, "RevitToRadiance_IFC.dll");
+            engine.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(dlpath));
+            dynamic script = Python.ImportModule(engine.Runtime, "RevitToRadiance");
+            script.RevitToRadiance(uiDoc, view, exec_Dir, false);    
+            return Autodesk.Revit.UI.Result.Succeeded;
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.IO;
+
+namespace WindAnalysis_v24
+{
+    using System;
+
+    using Autodesk.Revit.Attributes;
+    using Autodesk.Revit.DB;
+    using Autodesk.Revit.DB.Structure;
+    using Autodesk.Revit.UI;
+
+    using Microsoft.Scripting.Hosting;
+
+    using IronPython.Hosting;
+    using IronPython.Compiler;
+    using Microsoft.Scripting;
+    using System.Windows;
+
+    [Autodesk.Revit.Attributes.TransactionAttribute(TransactionMode.Manual)]
+    public class ExportToOpenFoam : IExternalCommand
+    {
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            string dir_exe = ElbeLio.ExportToRad.LocateEXE("lanvenex_initial.exe");
+            dir_exe = dir_exe.TrimEnd(new Char[] {'\\','b','i','n'});
+            UIApplication uiApp = commandData.Application;
+            UIDocument uiDoc = uiApp.ActiveUIDocument;
+            Autodesk.Revit.ApplicationServices.Application app = uiApp.Application;
+            Document doc = uiDoc.Document;
+            View eview = uiApp.ActiveUIDocument.ActiveView;
+            Autodesk.Revit.UI.Selection.Selection sel = uiDoc.Selection;
+            foreach (Element ee in new FilteredElementCollector(doc)
+
+                        .WhereElementIsNotElementType()
+
+                        .OfCategory(BuiltInCategory.INVALID)
+
+                        .OfClass(typeof(Wall)))
+            {
+            }
+            
+
+            var engine = Python.CreateEngine();
+            using (var file1 = new System.IO.StreamWriter(Path.Combine(dir_exe, "RevitVer.tmp")))
+            {
+                file1.WriteLine(doc.Application.VersionName);
+            }
+            string envAsmFile = Path.Combine(dir_exe, "windAnalysisPage.dll");
+            engine.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(envAsmFile));
+            dynamic py = Python.ImportModule(engine.Runtime, "windAnalysisPage");
+            py.windAnalysisPage(uiDoc,eview, dir_exe);
+            return Result.Succeeded;
+        }
+    }
+}

@@ -1,0 +1,73 @@
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Autodesk.Revit.UI.Events;
+using Python.Runtime;
+using System;
+using System.IO;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
+using System.Resources;
+using System.Runtime.Versioning;
+using System.Windows;
+using System.Windows.Forms;
+using FormsWindow = System.Windows.Forms.IWin32Window;
+
+namespace SunPath_v26
+{
+    [Transaction(TransactionMode.Manual)]
+    [System.Runtime.Versioning.SupportedOSPlatform("windows")]
+    public class OpenSunPath : IExternalCommand
+    {
+        public Autodesk.Revit.UI.Result Execute(ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)
+        {
+            string dbp = SysaFen.ExportToRad.LocateEXE("lanvenex_initial.exe");
+            // Initialize Python engine
+            SysaFen.ExportToRad.InitializePython(dbp);
+
+            // Step 1: Get the Revit document and active view
+            UIApplication uiApp = commandData.Application;
+            UIDocument uiDoc = uiApp.ActiveUIDocument;
+            Autodesk.Revit.ApplicationServices.Application app = uiApp.Application;
+
+            Document doc = uiDoc.Document;
+            Autodesk.Revit.DB.View activeView = uiApp.ActiveUIDocument.ActiveView;
+
+
+            string revitVersion;
+
+            using (var writer = new StreamWriter(Path.Combine(dbp, "RevitVer.tmp")))
+            {
+                revitVersion = app.VersionName;
+                writer.WriteLine(revitVersion);
+            }
+
+            try
+            {
+                using (Py.GIL())
+                {
+                    // Add the script folder to the sys.path
+                    dynamic sys_dynamicModule = Py.Import("sys");
+                    string ironPythonLibFolder = $@"{dbp}\bin\pycfiles\Revit2LanvenexSunPath";
+                    sys_dynamicModule.path.append(ironPythonLibFolder);
+
+                    // Step 2 Get Python environment and import module
+                    dynamic pythonGlare = Py.Import("Revit2LanvenexSunPath");
+                    pythonGlare.Revit2LanvenexSunPath(uiDoc, dbp);
+
+                    sys_dynamicModule.path.remove(ironPythonLibFolder);
+
+                } // end Py GIL
+
+                return Autodesk.Revit.UI.Result.Succeeded;
+            }
+            catch (Exception ex)
+            {
+                // Show error message
+                System.Windows.Forms.MessageBox.Show("An error occurred: " + ex.Message, "Error");
+                return Autodesk.Revit.UI.Result.Failed;
+            }
+        }
+
+    }
+}

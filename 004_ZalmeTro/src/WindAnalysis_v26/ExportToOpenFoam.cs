@@ -1,0 +1,87 @@
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Autodesk.Revit.UI.Events;
+using Microsoft.Win32;
+using Python.Runtime;
+using System;
+using System.IO;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
+using System.Resources;
+using System.Runtime.Versioning;
+using System.Windows;
+using System.Windows.Forms;
+using FormsWindow = System.Windows.Forms.IWin32Window;
+
+namespace WindAnalysis_v26
+{
+    [Transaction(TransactionMode.Manual)]
+    [System.Runtime.Versioning.SupportedOSPlatform("windows")]
+    public class ExportToOpenFoam : IExternalCommand
+    {
+        public Autodesk.Revit.UI.Result Execute(ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)
+        {
+            string dbp = SysaFen.ExportToRad.LocateEXE("lanvenex_initial.exe");
+            SysaFen.ExportToRad.InitializePython(dbp);
+
+            // Step 1: Get the Revit document and active view
+            UIApplication uiApp = commandData.Application;
+            UIDocument uiDoc = uiApp.ActiveUIDocument;
+            Autodesk.Revit.ApplicationServices.Application app = uiApp.Application;
+
+            Document doc = uiDoc.Document;
+            Autodesk.Revit.DB.View activeView = uiApp.ActiveUIDocument.ActiveView;
+
+
+
+            Autodesk.Revit.UI.Selection.Selection sel = uiDoc.Selection;
+
+            var wallCollector = new FilteredElementCollector(doc)
+                .WhereElementIsNotElementType()
+                .OfCategory(Autodesk.Revit.DB.BuiltInCategory.INVALID)
+                .OfClass(typeof(Wall));
+
+            foreach (Element ele in wallCollector)
+            {
+            }
+
+
+            string revitVersion;
+
+            using (var writer = new StreamWriter(Path.Combine(dbp, "RevitVer.tmp")))
+            {
+                revitVersion = app.VersionName;
+                writer.WriteLine(revitVersion);
+            }
+
+            try
+            {
+                using (Py.GIL())
+                {
+                    // Add the script folder to the sys.path
+                    dynamic sys_dynamicModule = Py.Import("sys");
+                    string ironPythonLibFolder = $@"{dbp}\bin\pycfiles\Rev2OpenFoam";
+                    sys_dynamicModule.path.append(ironPythonLibFolder);
+
+                    // Import the script as a module
+                    dynamic pyscope = Py.Import("rev2cfd_script");
+
+                    // Call the windAnalysisPage function in script
+                    pyscope.windAnalysisPage(uiDoc, activeView, dbp);
+
+                    sys_dynamicModule.path.remove(ironPythonLibFolder);
+                }
+
+                return Autodesk.Revit.UI.Result.Succeeded;
+            }
+            catch (Exception ex)
+            {
+                // Show error message
+                System.Windows.Forms.MessageBox.Show("An error occurred: " + ex.Message, "Error");
+                return Autodesk.Revit.UI.Result.Failed;
+            }
+        }
+
+    }
+}
