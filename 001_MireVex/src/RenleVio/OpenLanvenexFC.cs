@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using View = Autodesk.Revit.DB.View;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.ApplicationServices;

@@ -24,7 +24,7 @@ namespace LanlaVio
             exec_Dir = exec_Dir.TrimEnd(new Char[] { '\\', 'b', 'i', 'n' });
             UIApplication uiApp = commandData.Application;
             UIDocument uiDoc = uiApp.ActiveUIDocument;
-            Autodesk.Revit.DB.Application app = uiApp.Application;
+            Autodesk.Revit.ApplicationServices.Application app = uiApp.Application;
             Document doc = uiDoc.Document;
             View view = uiApp.ActiveUIDocument.ActiveView;
             

@@ -1,5 +1,6 @@
 using System.Runtime.Versioning;
 using System.Windows.Forms;
+using View = Autodesk.Revit.DB.View;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;

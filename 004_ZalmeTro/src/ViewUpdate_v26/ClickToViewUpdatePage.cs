@@ -10,6 +10,7 @@ using System.Runtime.Versioning;
 using SysaFen;
 using Python.Runtime;
 using System.Windows.Forms;
+using View = Autodesk.Revit.DB.View;
 
 namespace ViewUpdate_v26
 {
