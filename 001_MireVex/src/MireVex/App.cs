@@ -414,9 +414,9 @@ namespace MireVex
             string imageName31 = "Create_Luminaire-icon.png";
             string imageName32 = "Create_Luminaire-icon_sm.png";
             string imagePath31 = Path.Combine(pathaftabInitial, "bitmaps\\", imageName31);
-            Uri uri31 = new Uri(imagePath27);
+            Uri uri31 = new Uri(imagePath31);
             string imagePath32 = Path.Combine(pathaftabInitial, "bitmaps\\", imageName32);
-            Uri uri32 = new Uri(imagePath28);
+            Uri uri32 = new Uri(imagePath32);
 
             #endregion
 

@@ -16,7 +16,7 @@ namespace OffsetBoundaries_v25
     {
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            string archpath = ExportToRad.LocateEXE("aftab_initial.exe");
+            string archpath = ExportToRad.LocateEXE("lanvenex_initial.exe");
             ExportToRad.InitializePython(archpath);
 
             UIApplication uiApp = commandData.Application;

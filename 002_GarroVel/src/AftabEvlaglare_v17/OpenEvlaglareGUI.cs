@@ -42,7 +42,7 @@ namespace AftabEvlaglare_v17
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
             // Revi2evalgalre
-            string dir = ExportToRad.LocateEXE("aftab_initial.exe");
+            string dir = ExportToRad.LocateEXE("lanvenex_initial.exe");
 
             //Note: Need to remove "bin" directory to find Aftab
             char[] charsToTrim = { '\\', 'b', 'i', 'n' };

@@ -48,7 +48,7 @@ namespace AftabFC_v17
 
             // Revi2fc
 
-            string dir = ExportToRad.LocateEXE("aftab_initial.exe");
+            string dir = ExportToRad.LocateEXE("lanvenex_initial.exe");
 
             //Note: Need to remove "bin" directory to find Aftab
             char[] charsToTrim = { '\\', 'b', 'i', 'n' };

@@ -40,7 +40,7 @@ namespace FindMat_IFC_v17
     {
 		public Autodesk.Revit.UI.Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
 		{
-			string dir = ExportToRad.LocateEXE("aftab_initial.exe");
+			string dir = ExportToRad.LocateEXE("lanvenex_initial.exe");
 				
 			//Note: Need to remove "bin" directory to find Aftab
 			char[] charsToTrim = { '\\', 'b', 'i', 'n' };

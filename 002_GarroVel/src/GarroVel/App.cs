@@ -102,14 +102,14 @@ namespace GarroVel
 
             SplitButtonData splitButtonData3 = new SplitButtonData("cmd2calPoints_grp", "calculationPointsCreation");
             PushButtonData button3 = new PushButtonData("cmd2calPoints", "calculationPointsCreation", thisAssemblyPath, "Lanvenex_calPointsCreation_v17.calPointsCreation");
-            PushButtonData button3_3 = new PushButtonData("cmd2calPoints_IFC", "calculationPointsCreation_IFC", thisAssemblyPath, "Lanvenex_calPointsCreation_IFC_v17.calPointsCreation_IFC");
+            PushButtonData button3_3 = new PushButtonData("cmd2calPoints_IFC", "calculationPointsCreation_IFC", thisAssemblyPath, "Aftab_calPointsCreation_IFC_v17.calPointsCreation_IFC");
 
             SplitButtonData splitButtonData4 = new SplitButtonData("dat2Rev_grp", "ImportDatToRevit");
-            PushButtonData button4 = new PushButtonData("dat2Rev", "ImportDatToRevit", thisAssemblyPath, "LanvenexImport_v17.ImportToRevit");
-            PushButtonData button4_3 = new PushButtonData("dat2Rev_IFC", "ImportToRevit_IFC", thisAssemblyPath, "LanvenexImport_IFC_v17.ImportToRevit_IFC");
+            PushButtonData button4 = new PushButtonData("dat2Rev", "ImportDatToRevit", thisAssemblyPath, "AftabImport_v17.ImportToRevit");
+            PushButtonData button4_3 = new PushButtonData("dat2Rev_IFC", "ImportToRevit_IFC", thisAssemblyPath, "AftabImport_IFC_v17.ImportToRevit_IFC");
 
-            PushButtonData button5 = new PushButtonData("cmdToLanvenex", "OpenLanvenexFC", thisAssemblyPath, "LanvenexFC_v17.OpenLanvenexFc");
-            PushButtonData button5_e = new PushButtonData("cmdToEvalglare", "OpenEvlaglareGUI", thisAssemblyPath, "LanvenexEvlaglare_v17.OpenEvlaglareGUI");
+            PushButtonData button5 = new PushButtonData("cmdToLanvenex", "OpenLanvenexFC", thisAssemblyPath, "AftabFC_v17.OpenAftabFc");
+            PushButtonData button5_e = new PushButtonData("cmdToEvalglare", "OpenEvlaglareGUI", thisAssemblyPath, "AftabEvlaglare_v17.OpenEvlaglareGUI");
             PushButtonData button5_3 = new PushButtonData("RevitToOpenFoam", "RevitToOpenFoam", thisAssemblyPath, "WindAnalysis_v17.ExportToOpenFoam");
             PushButtonData button5_sun = new PushButtonData("cmdToLanvenexSunPath", "OpenSunPath", thisAssemblyPath, "SunPath_v17.OpenSunPath");
 
@@ -128,6 +128,9 @@ namespace GarroVel
             PushButtonData button11 = new PushButtonData("cmdToToolBox", "OpenToolBox", thisAssemblyPath, "ToolBox_v17.OpenToolBox");
 
             PushButtonData button12 = new PushButtonData("clickToimportIESFile", "IESFileToLightFamily", thisAssemblyPath, "ImportIESFileToLightFamily_19.ImportIESFileToLightFamily");
+
+            //// Create RerunAnalysisCmd[+-]
+            PushButtonData button6 = new PushButtonData("clickToRerunAnalysis", "RerunAnalysis", thisAssemblyPath, "Rerun_v17.RerunAnalysis");
 
             // Set command availability.
             button1.AvailabilityClassName = "GarroVel.ButtonAccessibilityCheck_3d";
@@ -148,6 +151,7 @@ namespace GarroVel
             button9.AvailabilityClassName = "GarroVel.ButtonAccessibilityCheck_3d";
             button11.AvailabilityClassName = "GarroVel.ButtonAccessibilityCheck";
             button12.AvailabilityClassName = "GarroVel.ButtonAccessibilityCheck_family";
+            button6.AvailabilityClassName = "GarroVel.ButtonAccessibilityCheck_3d";
 
             // Add buttons to the panel.
             SplitButton splitButton1 = ribbonPanel.AddItem(splitButtonData1) as SplitButton;
@@ -179,6 +183,7 @@ namespace GarroVel
 
             PushButton button_11 = ribbonPanel.AddItem(button11) as PushButton;
             PushButton button_12 = ribbonPanel.AddItem(button12) as PushButton;
+            PushButton button_6 = ribbonPanel.AddItem(button6) as PushButton;
 
             // Set command images(24x24).
             string image_1 = "icon_toRad.png";
@@ -374,6 +379,7 @@ namespace GarroVel
             button_9.ToolTip = "Open the UpdateRevitView interface to update and modified viewpoint and view direction of the current Revit 3D View.";
             button_11.ToolTip = "Open the ToolBox page to find some hints about which tools and commands should be used based on your inputs about the project.";
             button_12.ToolTip = "open a photometric IES file and import it into a standard Lanvenex lighting Fixture Revit family, and  finally import such a family into the current Revit lighting fixture family.";
+            button_6.ToolTip = "Open the FastSimulationPage to redo already done simulations, import the results or both recalculate and import the results as one step.";
 
             // Set command Images
             button_3.LargeImage = new BitmapImage(imgBitmap1);
@@ -394,6 +400,7 @@ namespace GarroVel
             button_9.LargeImage = new BitmapImage(imgBitmap11);
             button_11.LargeImage = new BitmapImage(imgBitmap12);
             button_12.LargeImage = new BitmapImage(imgBitmap13);
+            button_6.LargeImage = new BitmapImage(imgBitmap5);
 
             // Set command Images
             button_3.Image = new BitmapImage(imgBitmap1_sm);
@@ -414,6 +421,7 @@ namespace GarroVel
             button_9.Image = new BitmapImage(imgBitmap11_sm);
             button_11.Image = new BitmapImage(imgBitmap12_sm);
             button_12.Image = new BitmapImage(imgBitmap13_sm);
+            button_6.Image = new BitmapImage(imgBitmap5_sm);
 
             // Set command Long descriptions.
             button_3.ToolTipImage = new BitmapImage(imgBitmapHelp);

@@ -45,7 +45,7 @@ namespace GarroVel
           ElementSet elements)
         {
 
-            string radpath = LocateEXE("aftab_initial.exe");
+            string radpath = LocateEXE("lanvenex_initial.exe");
             radpath = radpath.TrimEnd('\\');
             if (radpath.EndsWith("\\bin", StringComparison.OrdinalIgnoreCase))
                 radpath = radpath.Substring(0, radpath.Length - 4);

@@ -36,7 +36,7 @@ namespace ElbeLio
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
             // Find out the Aftab installation directory
-            string work_dir = LocateEXE("aftab_initial.exe");
+            string work_dir = LocateEXE("lanvenex_initial.exe");
             string trimmed_dir = work_dir.TrimEnd('\\');
             if (trimmed_dir.EndsWith(@"\bin", StringComparison.OrdinalIgnoreCase))
                 work_dir = trimmed_dir.Substring(0, trimmed_dir.Length - 4);

@@ -21,7 +21,7 @@ namespace AftabEvlaglare_v26
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
             // Call the LocateEXE method
-            string aftabPath = ExportToRad.LocateEXE("aftab_initial.exe");
+            string aftabPath = ExportToRad.LocateEXE("lanvenex_initial.exe");
 
             ExportToRad.InitializePython(aftabPath);
 

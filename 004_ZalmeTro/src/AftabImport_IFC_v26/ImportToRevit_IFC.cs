@@ -17,7 +17,7 @@ namespace AftabImport_IFC_v26
     {
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            string path = SysaFen.ExportToRad.LocateEXE("aftab_initial.exe");
+            string path = SysaFen.ExportToRad.LocateEXE("lanvenex_initial.exe");
             SysaFen.ExportToRad.InitializePython(path);
 
             UIApplication uiApp = commandData.Application;

@@ -19,7 +19,7 @@ namespace FindMat_IFC_v26
           ref string message,
           ElementSet elements)
         {
-            string aftabPath = ExportToRad.LocateEXE("aftab_initial.exe");
+            string aftabPath = ExportToRad.LocateEXE("lanvenex_initial.exe");
 
             ExportToRad.InitializePython(aftabPath);
             UIApplication uiapp = commandData.Application;

@@ -20,7 +20,7 @@ namespace FindMat_v26
         public Autodesk.Revit.UI.Result Execute(ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)
         {
 
-            string path = SysaFen.ExportToRad.LocateEXE("aftab_initial.exe");
+            string path = SysaFen.ExportToRad.LocateEXE("lanvenex_initial.exe");
             SysaFen.ExportToRad.InitializePython(path);
 
             UIApplication uiApp = commandData.Application;

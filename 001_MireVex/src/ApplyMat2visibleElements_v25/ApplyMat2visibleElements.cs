@@ -1,0 +1,59 @@
+using DorleVio;
+using Autodesk.Revit.ApplicationServices;
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using System;
+using System.IO;
+using System.Runtime.Versioning;
+using System.Windows.Forms;
+
+namespace ApplyMat2visibleElements_v25
+{
+    [Transaction(TransactionMode.Manual)]
+    [SupportedOSPlatform("windows")]
+    public class ApplyMat2visibleElements : IExternalCommand
+    {
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            string archpath = ExportToRad.LocateEXE("lanvenex_initial.exe");
+            ExportToRad.InitializePython(archpath);
+
+            UIApplication uiApp = commandData.Application;
+            UIDocument uiDoc = uiApp.ActiveUIDocument;
+            Autodesk.Revit.ApplicationServices.Application app = uiApp.Application;
+            Autodesk.Revit.DB.Document doc = uiDoc.Document;
+            Autodesk.Revit.DB.View view = uiApp.ActiveUIDocument.ActiveView;
+
+            using (var writer = new System.IO.StreamWriter(System.IO.Path.Combine(archpath, "RevitVer.tmp")))
+            {
+                writer.WriteLine(doc.Application.VersionName);
+            }
+
+            try
+            {
+                using (Python.Runtime.Py.GIL())
+                {
+                    dynamic sys = Python.Runtime.Py.Import("sys");
+                    string aftabToollPath = archpath + @"\bin\pycfiles\ApplyMat2visibleElements";
+
+                    sys.path.append(aftabToollPath);
+
+                    dynamic scriptModule = Python.Runtime.Py.Import("ApplyMat2visibleElements");
+                    scriptModule.applyMat2visibleElements(uiDoc, view, archpath);
+
+                    // Cleanup: Remove the module's path from sys.path
+                    sys.path.remove(aftabToollPath);
+                }
+
+                return Result.Succeeded;
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show("An error occurred: " + ex.Message, "Error");
+                return Result.Failed;
+            }
+        }
+    }
+
+}

@@ -1,0 +1,43 @@
+using System.IO;
+using System.Reflection;
+using Microsoft.Scripting.Hosting;
+using Autodesk.Revit.UI;
+using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB;
+using Application = Autodesk.Revit.ApplicationServices.Application;
+using IronPython.Hosting;
+
+namespace Lanvenex_testInstallation_v17
+{
+    [Transaction(TransactionMode.Manual)]
+    public class test_InstallationFiles : IExternalCommand
+    {
+        public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
+        {
+            // Find the installation folder of Lanvenex by locating lanvenex_initial.exe
+            string LanvenexPath = GarroVel.ExportToRad.LocateEXE("lanvenex_initial.exe");
+            LanvenexPath = LanvenexPath.TrimEnd('\\', 'b', 'i', 'n');
+            UIApplication uiApp = commandData.Application;
+            UIDocument uiDoc = uiApp.ActiveUIDocument;
+            Application app = uiApp.Application;
+            Document doc = uiDoc.Document;
+            View acview = uiApp.ActiveUIDocument.ActiveView;
+            ScriptEngine enginLanvenex = Python.CreateEngine();
+            string RevitPath = System.IO.Path.Combine(LanvenexPath, "RevitVer.tmp");
+            string RevitVer = doc.Application.VersionName;
+            using (StreamWriter outputFile = new StreamWriter(RevitPath))
+            {
+                outputFile.WriteLine(RevitVer);
+            }
+
+            string CurrListenerPath = System.IO.Path.Combine(LanvenexPath, "test_installation_2017.dll");
+            enginLanvenex.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(CurrListenerPath));
+            dynamic Lanvenex = Python.ImportModule(enginLanvenex.Runtime, "test_installation_2017");
+            Lanvenex.test_installation(LanvenexPath); // pass LanvenexPath to script
+
+
+            return Result.Succeeded;
+        }
+
+    }
+}
