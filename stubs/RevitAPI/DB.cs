@@ -7,13 +7,12 @@ using System.Linq;
 
 namespace Autodesk.Revit.Attributes
 {
-    public enum TransactionMode { Manual, ReadOnly }
+    public enum TransactionMode { Manual }
 
     [AttributeUsage(AttributeTargets.Class)]
     public class TransactionAttribute : Attribute
     {
-        public TransactionAttribute(TransactionMode mode) { Mode = mode; }
-        public TransactionMode Mode { get; }
+        public TransactionAttribute(TransactionMode mode) { }
     }
 }
 
@@ -79,17 +78,9 @@ namespace Autodesk.Revit.DB
         public List<Element> Elements { get; } = new List<Element>();
     }
 
-    public class ElementSet : IEnumerable
-    {
-        private readonly List<Element> items = new List<Element>();
-        public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
-    }
+    public class ElementSet { }
 
-    public class CategorySet : IEnumerable
-    {
-        private readonly List<BuiltInCategory> items = new List<BuiltInCategory>();
-        public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
-    }
+    public class CategorySet { }
 
     public class FilteredElementCollector : IEnumerable<Element>
     {

@@ -6,7 +6,7 @@ using Autodesk.Revit.DB;
 
 namespace Autodesk.Revit.UI
 {
-    public enum Result { Failed = -1, Succeeded = 0, Cancelled = 1 }
+    public enum Result { Failed = -1, Succeeded = 0 }
 
     public interface IExternalApplication
     {
@@ -124,8 +124,7 @@ namespace Autodesk.Revit.UI
         public object Image { get; set; }
         public object LargeImage { get; set; }
         public object ToolTipImage { get; set; }
-        public ContextualHelp ContextualHelp { get; private set; }
-        public void SetContextualHelp(ContextualHelp help) { ContextualHelp = help; }
+        public void SetContextualHelp(ContextualHelp help) { }
     }
 
     public class PushButton : RibbonItem
@@ -165,13 +164,11 @@ namespace Autodesk.Revit.UI
         }
     }
 
-    public enum ContextualHelpType { Url, ChmFile, Help }
+    public enum ContextualHelpType { Url }
 
     public class ContextualHelp
     {
-        public ContextualHelp(ContextualHelpType type, string path) { HelpType = type; HelpPath = path; }
-        public ContextualHelpType HelpType { get; }
-        public string HelpPath { get; }
+        public ContextualHelp(ContextualHelpType type, string path) { }
     }
 
     public static class TaskDialog
