@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Threading.Tasks;
 using Xunit;
 
 namespace Tests
@@ -38,8 +37,10 @@ namespace Tests
 
         // With no installation on `path`, a Python.NET command shows its error and returns Failed. Python.NET starts
         // once a process, so this runs in a stand-in Revit of its own; the test closes the message box as a user would.
+        // It waits synchronously: every test stays on one thread, as Revit runs add-ins on its UI thread, because
+        // Python.NET keeps the GIL on the thread that started it and shuts down from the main thread at exit.
         [Fact]
-        public async Task Without_an_installation_a_Python_NET_command_fails_after_showing_its_error()
+        public void Without_an_installation_a_Python_NET_command_fails_after_showing_its_error()
         {
             string work = Path.Combine(Addins.Root, "build", "test-no-installation");
             Directory.CreateDirectory(work);
@@ -57,7 +58,7 @@ namespace Tests
                         Addins.Run("xdotool", "windowfocus --sync " + window.Split('\n')[0] + " key Return");
                 }
                 if (!host.HasExited) host.Kill();
-                string printed = await output;
+                string printed = output.Result;
                 Assert.Contains("[TaskDialog] Python Init Error", printed);
                 Assert.Contains("cmd2Radiance: Failed", printed);
             }
