@@ -55,7 +55,7 @@ namespace Tests
                 {
                     string window = Addins.Run("xdotool", "search --name ^Error$").Trim();
                     if (window.Length > 0)
-                        Addins.Run("xdotool", "windowfocus --sync " + window.Split('\n')[0] + " key Return");
+                        Addins.Run("timeout", "5 xdotool windowfocus --sync " + window.Split('\n')[0] + " key Return");
                 }
                 if (!host.HasExited) host.Kill();
                 string printed = output.Result;
