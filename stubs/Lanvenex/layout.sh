@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Lays out the stand-in LanvenexRad installation in DIR (default: run/ at the checkout's root, which git ignores),
-# under exactly the names the add-ins compute from path="DIR/Lanvenex\bin" ('\' is an ordinary character here):
+# in its folder NAME (default: Lanvenex, as below), under exactly the names the add-ins compute from
+# path="DIR/Lanvenex\bin" ('\' is an ordinary character here):
 #   DIR/Lanvenex\bin\lanvenex_initial.exe           the marker that LocateEXE looks for
 #   DIR/Lanvenex\bin\python\python311.dll           Python.NET's library: a link to Debian's libpython3.11
 #   DIR/Lanvenex\bin\pycfiles\<folder>/<module>.py  the Python.NET scripts (001, 004)
@@ -10,10 +11,11 @@
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
 dir=$(realpath -m "${1:-$here/../../run}")
+root="$dir/${2:-Lanvenex}"
 modules="$here/../../build/LanvenexModules/LanvenexModules.dll"
-bin="$dir/Lanvenex\\bin"
+bin="$root\\bin"
 
-mkdir -p "$dir/Lanvenex"
+mkdir -p "$root"
 : > "$bin\\lanvenex_initial.exe"
 ln -sf "$(ls /usr/lib/*/libpython3.11.so.1.0 | head -n 1)" "$bin\\python\\python311.dll"
 for folder in "$here"/pycfiles/*/; do
@@ -27,6 +29,6 @@ for file in Revit2Rad_2017 Revit2Rad_IFC RevitToRadiance RevitToRadiance_IFC Exp
     ClickToFindMaterial ClickToFindMaterial_IFC materialForm_command ApplyMat2visibleElements FloorByTopo iesImport reDoSimulation \
     Revit2LanvenexSunPath LanvenexRad_ToolBox Revit2updateView windAnalysisPage AdjustSectionBoxHeight CreateLightFamily \
     createOuterShell click2IDF_EnergyAnalysis offset_roomBoundaries test_installation test_installation_2017; do
-    cp "$modules" "$dir/Lanvenex/$file.dll"
+    cp "$modules" "$root/$file.dll"
 done
 echo "$bin"
