@@ -54,15 +54,16 @@ namespace Tests
         }
 
         // Lays the stand-in installation out once, puts it on `path`, and returns its root; calls.log and RevitVer.tmp are cleared.
+        // Its folder's name ends in a letter of "bin", as a folder above `bin` may: the commands must cut `\bin` and no more.
         public static string Installation()
         {
             if (installation == null)
             {
                 string dir = Path.Combine(Root, "build", "test-installation");
                 if (Directory.Exists(dir)) Directory.Delete(dir, true);
-                string bin = Run("bash", Path.Combine(Root, "stubs", "Lanvenex", "layout.sh") + " " + dir).Trim();
+                string bin = Run("bash", Path.Combine(Root, "stubs", "Lanvenex", "layout.sh") + " " + dir + " \"Lanvenex Design\"").Trim();
                 Environment.SetEnvironmentVariable("path", bin);
-                installation = Path.Combine(dir, "Lanvenex");
+                installation = Path.Combine(dir, "Lanvenex Design");
             }
             File.Delete(Path.Combine(installation, "calls.log"));
             File.Delete(Path.Combine(installation, "RevitVer.tmp"));

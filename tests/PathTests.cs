@@ -35,6 +35,30 @@ namespace Tests
             }, Addins.Calls());
         }
 
+        // With no installation on `path`, an IronPython command stops before it writes anything, naming the file it looked for.
+        [Theory]
+        [InlineData("GarroVel")]
+        [InlineData("ElbeLio")]
+        public void Without_an_installation_an_IronPython_command_fails_naming_the_missing_file(string addin)
+        {
+            var (command, availability) = Addins.Buttons(addin)["cmdToToolBox"];
+            Addins.Installation();
+            string installed = Environment.GetEnvironmentVariable("path");
+            File.Delete("RevitVer.tmp");
+            Environment.SetEnvironmentVariable("path", Path.Combine(Addins.Root, "build"));
+            string result;
+            try
+            {
+                result = Addins.Host(addin).Click(command, availability, Addins.DocumentFor(availability, "Office", addin));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("path", installed);
+            }
+            Assert.StartsWith("failed: System.IO.FileNotFoundException: No folder of the path variable holds lanvenex_initial.exe.", result);
+            Assert.False(File.Exists("RevitVer.tmp"));
+        }
+
         // With no installation on `path`, a Python.NET command shows its error and returns Failed. Python.NET starts
         // once a process, so this runs in a stand-in Revit of its own; the test closes the message box as a user would.
         // It waits synchronously: every test stays on one thread, as Revit runs add-ins on its UI thread, because

@@ -59,7 +59,7 @@ namespace DorleVio
             return string.Empty;
         }
 
-        private static string TrimBinFolder(string path)
+        internal static string TrimBinFolder(string path)
         {
             string trimmed = path.TrimEnd('\\');
             if (trimmed.EndsWith("\\bin", StringComparison.OrdinalIgnoreCase))

@@ -74,7 +74,12 @@ namespace MireVex
         public Result OnStartup(UIControlledApplication application)
         {
             string pathaftabInitial = LocateEXE("lanvenex_initial.exe");
-            pathaftabInitial = pathaftabInitial.TrimEnd('\\', 'b', 'i', 'n');
+            pathaftabInitial = DorleVio.ExportToRad.TrimBinFolder(pathaftabInitial);
+            if (pathaftabInitial == String.Empty)
+            {
+                TaskDialog.Show("Error", "No folder of the path variable holds lanvenex_initial.exe: the LanvenexRad installation was not found.");
+                return Result.Failed;
+            }
             string installationFile = pathaftabInitial + @"\bin\python";
 
             RibbonPanel ribbonPanel_myDP = ribbonPanel(application);

@@ -45,9 +45,8 @@ namespace AftabEvlaglare_v17
             string dir = ExportToRad.LocateEXE("lanvenex_initial.exe");
 
             //Note: Need to remove "bin" directory to find Aftab
-            char[] charsToTrim = { '\\', 'b', 'i', 'n' };
 
-            dir = dir.TrimEnd(charsToTrim);
+            dir = ExportToRad.TrimBinFolder(dir);
 
 
 

@@ -66,6 +66,11 @@ namespace GarroVel
         }
         public Result OnStartup(UIControlledApplication application)
         {
+            if (LocateEXE("lanvenex_initial.exe") == string.Empty)
+            {
+                TaskDialog.Show("Error", "No folder of the path variable holds lanvenex_initial.exe: the LanvenexRad installation was not found.");
+                return Result.Failed;
+            }
             // Create ribbon tab.
             string tabName = "DalmeRex";
             RibbonPanel ribbonPanel = null;

@@ -36,7 +36,16 @@ namespace GarroVel
                 if (File.Exists(path + "\\" + filename))
                     return path;
             }
-            return string.Empty;
+            throw new FileNotFoundException("No folder of the path variable holds " + filename + ".", filename);
+        }
+
+        // The LanvenexRad installation folder: the folder that LocateEXE found, without its "bin" folder.
+        public static string TrimBinFolder(string path)
+        {
+            path = path.TrimEnd('\\');
+            if (path.EndsWith("\\bin", StringComparison.OrdinalIgnoreCase))
+                path = path.Substring(0, path.Length - 4);
+            return path;
         }
 
         public Autodesk.Revit.UI.Result Execute(

@@ -17,7 +17,7 @@ namespace LanvenexExport_IFC_v17
         {
             // Find the installation folder of Lanvenex by locating lanvenex_initial.exe
             string LanvenexPath = GarroVel.ExportToRad.LocateEXE("lanvenex_initial.exe");
-            LanvenexPath = LanvenexPath.TrimEnd('\\', 'b', 'i', 'n');
+            LanvenexPath = GarroVel.ExportToRad.TrimBinFolder(LanvenexPath);
             UIApplication uiApp = commandData.Application;
             UIDocument uiDoc = uiApp.ActiveUIDocument;
             Application app = uiApp.Application;

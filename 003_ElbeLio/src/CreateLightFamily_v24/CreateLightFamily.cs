@@ -16,7 +16,7 @@ namespace CreateLightFamily_v24
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
             string radAppLoc = ElbeLio.ExportToRad.LocateEXE("lanvenex_initial.exe");
-            radAppLoc = radAppLoc.TrimEnd(@"\bin".ToCharArray()); 
+            radAppLoc = ElbeLio.ExportToRad.TrimBinFolder(radAppLoc); 
             
             UIApplication uiApp = commandData.Application;
             UIDocument uiDoc = uiApp.ActiveUIDocument;

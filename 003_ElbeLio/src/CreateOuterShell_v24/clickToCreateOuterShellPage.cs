@@ -15,7 +15,7 @@ namespace CreateOuterShell_v24
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
             string radAppLoc = ElbeLio.ExportToRad.LocateEXE("lanvenex_initial.exe");
-            radAppLoc = radAppLoc.TrimEnd(@"\bin".ToCharArray());
+            radAppLoc = ElbeLio.ExportToRad.TrimBinFolder(radAppLoc);
             
             UIApplication uiApp = commandData.Application;
             UIDocument uiDoc = uiApp.ActiveUIDocument;

@@ -29,7 +29,16 @@ namespace ElbeLio
                 if (File.Exists(d + @"\" + filename))
                     return d;
             }
-            return string.Empty;
+            throw new FileNotFoundException("No folder of the path variable holds " + filename + ".", filename);
+        }
+
+        // The LanvenexRad installation folder: the folder that LocateEXE found, without its "bin" folder.
+        public static string TrimBinFolder(string path)
+        {
+            string trimmed = path.TrimEnd('\\');
+            if (trimmed.EndsWith(@"\bin", StringComparison.OrdinalIgnoreCase))
+                return trimmed.Substring(0, trimmed.Length - 4);
+            return trimmed;
         }
 
         // Execute method is main entry point for Revit API external command

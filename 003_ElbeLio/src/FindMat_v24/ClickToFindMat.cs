@@ -16,7 +16,7 @@ namespace FindMat_v24
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
             string dir_exe = ElbeLio.ExportToRad.LocateEXE("lanvenex_initial.exe");
-            dir_exe = dir_exe.TrimEnd(new Char[] { '\\', 'b', 'i', 'n' });
+            dir_exe = ElbeLio.ExportToRad.TrimBinFolder(dir_exe);
             UIApplication uiApp = commandData.Application;
             UIDocument uiDoc = uiApp.ActiveUIDocument;
             Autodesk.Revit.ApplicationServices.Application app = uiApp.Application;

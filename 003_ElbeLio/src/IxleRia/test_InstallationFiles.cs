@@ -21,7 +21,7 @@ namespace IxleRia
         public Autodesk.Revit.UI.Result Execute(ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)
         {   
             string exec_Dir = ExportToRad.LocateEXE("lanvenex_initial.exe");
-            exec_Dir = exec_Dir.TrimEnd(new Char[] { '\\', 'b', 'i', 'n' });            
+            exec_Dir = ElbeLio.ExportToRad.TrimBinFolder(exec_Dir);            
             ScriptEngine engine = Python.CreateEngine();
             
             string dlpath = System.IO.Path.Combine(exec_Dir, "test_installation.dll");

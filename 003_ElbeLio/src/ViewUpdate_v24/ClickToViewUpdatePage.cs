@@ -24,7 +24,7 @@ namespace ViewUpdate_v24
         {
 
             string dir_exe = ElbeLio.ExportToRad.LocateEXE("lanvenex_initial.exe");
-            dir_exe = dir_exe.TrimEnd(new Char[] { '\\', 'b', 'i', 'n' });
+            dir_exe = ElbeLio.ExportToRad.TrimBinFolder(dir_exe);
             UIApplication uiApp = commandData.Application;
             UIDocument uiDoc = uiApp.ActiveUIDocument;
             Autodesk.Revit.ApplicationServices.Application app = uiApp.Application;
