@@ -68,9 +68,14 @@ namespace WindAnalysis_v26
                     dynamic pyscope = Py.Import("rev2cfd_script");
 
                     // Call the windAnalysisPage function in script
-                    pyscope.windAnalysisPage(uiDoc, activeView, dbp);
-
-                    sys_dynamicModule.path.remove(ironPythonLibFolder);
+                    try
+                    {
+                        pyscope.windAnalysisPage(uiDoc, activeView, dbp);
+                    }
+                    finally
+                    {
+                        sys_dynamicModule.path.remove(ironPythonLibFolder);
+                    }
                 }
 
                 return Autodesk.Revit.UI.Result.Succeeded;
