@@ -33,7 +33,7 @@ namespace Tests
                 ["clickToCreateOuterShell"] = new[] { "createOuterShell.createOuterShell(DOC, VIEW, ROOT)" },
                 ["clickToOffsetBoundaries"] = new[] { "offset_roomBoundaries.offset_roomBoundaries(DOC, VIEW, ROOT)" },
                 ["clickToUpdateView"] = new[] { "Revit2updateView.Revit2updateView(DOC, ROOT)" },
-                ["cmdToToolBox"] = new[] { "BrileNex_ToolBox.BrileNex_ToolBox(DOC, ROOT)" },
+                ["cmdToToolBox"] = new[] { "LanvenexRad_ToolBox.LanvenexRad_ToolBox(DOC, ROOT)" },
                 ["clickToAddLumianire"] = new[] { "CreateLightFamily.CreateLightFamily(DOC, VIEW, ROOT)" },
                 ["clickToimportIESFile"] = new[] { "iesImport.iesImport(DOC, VIEW, ROOT)" },
             },

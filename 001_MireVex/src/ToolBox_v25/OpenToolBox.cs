@@ -37,12 +37,12 @@ namespace ToolBox_v25
                 using (Python.Runtime.Py.GIL())
                 {
                     dynamic sys = Python.Runtime.Py.Import("sys");
-                    string aftabToollPath = archpath + @"\bin\pycfiles\BrileNex_ToolBox";
+                    string aftabToollPath = archpath + @"\bin\pycfiles\LanvenexRad_ToolBox";
 
                     sys.path.append(aftabToollPath);
 
-                    dynamic scriptModule = Python.Runtime.Py.Import("BrileNex_ToolBox");
-                    scriptModule.BrileNex_ToolBox(uiDoc, archpath);
+                    dynamic scriptModule = Python.Runtime.Py.Import("LanvenexRad_ToolBox");
+                    scriptModule.LanvenexRad_ToolBox(uiDoc, archpath);
 
                     sys.path.remove(aftabToollPath);
                 }
