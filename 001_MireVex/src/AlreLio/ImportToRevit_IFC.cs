@@ -15,8 +15,8 @@ namespace AlreLio
     {
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            string lanvenexFC = ExportToRad.LocateEXE("lanvenex_initial.exe");
-            ExportToRad.InitializePython(lanvenexFC);
+            string rootPath = ExportToRad.LocateEXE("lanvenex_initial.exe");
+            ExportToRad.InitializePython(rootPath);
             
             UIApplication uiapp = commandData.Application;
             UIDocument uidoc = uiapp.ActiveUIDocument;

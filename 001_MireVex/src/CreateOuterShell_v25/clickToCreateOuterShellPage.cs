@@ -16,8 +16,8 @@ namespace CreateOuterShell_v25
     {
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            string archpath = ExportToRad.LocateEXE("lanvenex_initial.exe");
-            ExportToRad.InitializePython(archpath);
+            string rootPath = ExportToRad.LocateEXE("lanvenex_initial.exe");
+            ExportToRad.InitializePython(rootPath);
 
             UIApplication uiApp = commandData.Application;
             UIDocument uiDoc = uiApp.ActiveUIDocument;
@@ -25,7 +25,7 @@ namespace CreateOuterShell_v25
             Autodesk.Revit.DB.Document doc = uiDoc.Document;
             Autodesk.Revit.DB.View view = uiApp.ActiveUIDocument.ActiveView;
 
-            using (var writer = new System.IO.StreamWriter(System.IO.Path.Combine(archpath, "RevitVer.tmp")))
+            using (var writer = new System.IO.StreamWriter(System.IO.Path.Combine(rootPath, "RevitVer.tmp")))
             {
                 writer.WriteLine(doc.Application.VersionName);
             }
@@ -35,15 +35,15 @@ namespace CreateOuterShell_v25
                 using (Python.Runtime.Py.GIL())
                 {
                     dynamic sys = Python.Runtime.Py.Import("sys");
-                    string aftabToollPath = archpath + @"\bin\pycfiles\createOuterShell";
+                    string scriptFolder = rootPath + @"\bin\pycfiles\createOuterShell";
 
-                    sys.path.append(aftabToollPath);
+                    sys.path.append(scriptFolder);
 
                     dynamic scriptModule = Python.Runtime.Py.Import("createOuterShell");
-                    scriptModule.createOuterShell(uiDoc, view, archpath);
+                    scriptModule.createOuterShell(uiDoc, view, rootPath);
 
                     // Cleanup: Remove the module's path from sys.path
-                    sys.path.remove(aftabToollPath);
+                    sys.path.remove(scriptFolder);
                 }
 
                 return Result.Succeeded;

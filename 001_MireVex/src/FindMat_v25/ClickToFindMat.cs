@@ -18,8 +18,8 @@ namespace FindMat_v25
     {
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            string lanvenexFC = ExportToRad.LocateEXE("lanvenex_initial.exe");
-            ExportToRad.InitializePython(lanvenexFC);
+            string rootPath = ExportToRad.LocateEXE("lanvenex_initial.exe");
+            ExportToRad.InitializePython(rootPath);
             
             UIApplication uiapp = commandData.Application;
             UIDocument uidoc = uiapp.ActiveUIDocument;
@@ -30,7 +30,7 @@ namespace FindMat_v25
             bool found = true;
 
             // Save Revit version to file.
-            var revitVer = Path.Combine(lanvenexFC, "RevitVer.tmp");
+            var revitVer = Path.Combine(rootPath, "RevitVer.tmp");
             using (var sw = new StreamWriter(revitVer))
             {
                 sw.WriteLine(doc.Application.VersionName); 
@@ -42,12 +42,12 @@ namespace FindMat_v25
                 using (Py.GIL())
                 {
                     dynamic sys = Py.Import("sys");
-                    string RevitScriptFolder = lanvenexFC + @"\bin\pycfiles\Click2findMat";
+                    string RevitScriptFolder = rootPath + @"\bin\pycfiles\Click2findMat";
                     sys.path.append(RevitScriptFolder);
                     while(found)
                     {
                         dynamic click_to_find_mat = Py.Import("click2mat_ifc_script");
-                        string found_mat_id = click_to_find_mat.ClickToFindMaterial(uidoc,activeView, lanvenexFC);
+                        string found_mat_id = click_to_find_mat.ClickToFindMaterial(uidoc,activeView, rootPath);
 
                         if(found_mat_id.Length == 0)
                         {
@@ -56,7 +56,7 @@ namespace FindMat_v25
                         }
 
                         dynamic mat_command = Py.Import("materialForm_command");
-                        mat_command.materialForm_command(lanvenexFC, found_mat_id, uidoc.Document, activeView, false, null);
+                        mat_command.materialForm_command(rootPath, found_mat_id, uidoc.Document, activeView, false, null);
 
                     }
                         sys.path.remove(RevitScriptFolder);

@@ -22,8 +22,8 @@ namespace IDF_Energy_v25
     {
         public Autodesk.Revit.UI.Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            string xprtpth = DorleVio.ExportToRad.LocateEXE("lanvenex_initial.exe");
-            ExportToRad.InitializePython(xprtpth);
+            string rootPath = DorleVio.ExportToRad.LocateEXE("lanvenex_initial.exe");
+            ExportToRad.InitializePython(rootPath);
             UIApplication uiapp_main = commandData.Application;
             UIDocument uidoc = uiapp_main.ActiveUIDocument;
             Autodesk.Revit.ApplicationServices.Application app = uiapp_main.Application;
@@ -40,7 +40,7 @@ namespace IDF_Energy_v25
             }
 
 
-            using (StreamWriter writer = new StreamWriter(Path.Combine(xprtpth, "RevitVer.tmp")))
+            using (StreamWriter writer = new StreamWriter(Path.Combine(rootPath, "RevitVer.tmp")))
             {
                 writer.WriteLine(doc.Application.VersionName);
 
@@ -51,11 +51,11 @@ namespace IDF_Energy_v25
                 using (Py.GIL())
                 {
                     dynamic sys = Py.Import("sys");
-                    string path = xprtpth + @"\bin\pycfiles\click2IDF_EnergyAnalysis";
+                    string path = rootPath + @"\bin\pycfiles\click2IDF_EnergyAnalysis";
                     sys.path.append(path); // Add the directory containing your Python script
 
                     dynamic myPythonScript = Py.Import("export_rooms2gltf_script");
-                    myPythonScript.click2IDF_EnergyAnalysis(uidoc, v, xprtpth);
+                    myPythonScript.click2IDF_EnergyAnalysis(uidoc, v, rootPath);
                     sys.path.remove(path); // Remove the directory containing your Python script
                 }
 

@@ -50,8 +50,8 @@ namespace MineRo
                     string pycfilePath = exePath + @"\bin\pycfiles\Revit2Evalglare";
                     sys.path.append(pycfilePath);
 
-                    dynamic ViewUpdate = Py.Import("RevitToEvalglare");
-                    ViewUpdate.RevitToEvalglare(uidoc, exePath);
+                    dynamic script = Py.Import("RevitToEvalglare");
+                    script.RevitToEvalglare(uidoc, exePath);
 
                     sys.path.remove(pycfilePath);
                 }

@@ -21,8 +21,8 @@ namespace RenleVio
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
             //Locate the folder of lanvenex_initial.exe
-            string lanvenexFC = ExportToRad.LocateEXE("lanvenex_initial.exe");
-            ExportToRad.InitializePython(lanvenexFC);
+            string rootPath = ExportToRad.LocateEXE("lanvenex_initial.exe");
+            ExportToRad.InitializePython(rootPath);
             
             UIApplication uiapp = commandData.Application;
             UIDocument uidoc = uiapp.ActiveUIDocument;
@@ -31,7 +31,7 @@ namespace RenleVio
             View activeView = uiapp.ActiveUIDocument.ActiveView;
 
             // Save Revit version to file.
-            var revitVer = Path.Combine(lanvenexFC, "RevitVer.tmp");
+            var revitVer = Path.Combine(rootPath, "RevitVer.tmp");
             using (var sw = new StreamWriter(revitVer))
             {
                 sw.WriteLine(doc.Application.VersionName); 
@@ -43,10 +43,10 @@ namespace RenleVio
                 using (Py.GIL())
                 {
                     dynamic sys = Py.Import("sys");
-                    string RevitScriptFolder = lanvenexFC + @"\bin\pycfiles\Revit2Lanvenex";
+                    string RevitScriptFolder = rootPath + @"\bin\pycfiles\Revit2Lanvenex";
                     sys.path.append(RevitScriptFolder);
                     dynamic openLanvenexFc = Py.Import("RevitToLanvenexFc");
-                    openLanvenexFc.RevitToLanvenexFc(uidoc, lanvenexFC);
+                    openLanvenexFc.RevitToLanvenexFc(uidoc, rootPath);
 
                     sys.path.remove(RevitScriptFolder);
 

@@ -20,15 +20,15 @@ namespace SunPath_v25
     {
         public Autodesk.Revit.UI.Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            string xprtpth = DorleVio.ExportToRad.LocateEXE("lanvenex_initial.exe");
-            ExportToRad.InitializePython(xprtpth);
+            string rootPath = DorleVio.ExportToRad.LocateEXE("lanvenex_initial.exe");
+            ExportToRad.InitializePython(rootPath);
             UIApplication uiapp_main = commandData.Application;
             UIDocument uidoc = uiapp_main.ActiveUIDocument;
             Autodesk.Revit.ApplicationServices.Application app = uiapp_main.Application;
             Document doc = uidoc.Document;
             View v = uiapp_main.ActiveUIDocument.ActiveView;
 
-            using (StreamWriter writer = new StreamWriter(Path.Combine(xprtpth, "RevitVer.tmp")))
+            using (StreamWriter writer = new StreamWriter(Path.Combine(rootPath, "RevitVer.tmp")))
             {
                 writer.WriteLine(doc.Application.VersionName);
             }
@@ -38,11 +38,11 @@ namespace SunPath_v25
                 using (Py.GIL())
                 {
                     dynamic sys = Py.Import("sys");
-                    string path = xprtpth + @"\bin\pycfiles\Revit2LanvenexSunPath";
+                    string path = rootPath + @"\bin\pycfiles\Revit2LanvenexSunPath";
                     sys.path.append(path); // Add the directory containing your Python script
 
                     dynamic myPythonScript = Py.Import("Revit2LanvenexSunPath");
-                    myPythonScript.Revit2LanvenexSunPath(uidoc, xprtpth);
+                    myPythonScript.Revit2LanvenexSunPath(uidoc, rootPath);
                     sys.path.remove(path); // Remove the directory containing your Python script
                 }
             }

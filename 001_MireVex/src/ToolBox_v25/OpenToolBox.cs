@@ -16,9 +16,9 @@ namespace ToolBox_v25
     {
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            string archpath = ExportToRad.LocateEXE("lanvenex_initial.exe");
+            string rootPath = ExportToRad.LocateEXE("lanvenex_initial.exe");
 
-            ExportToRad.InitializePython(archpath);
+            ExportToRad.InitializePython(rootPath);
 
             UIApplication uiApp = commandData.Application;
             UIDocument uiDoc = uiApp.ActiveUIDocument;
@@ -26,7 +26,7 @@ namespace ToolBox_v25
             Autodesk.Revit.DB.Document doc = uiDoc.Document;
             Autodesk.Revit.DB.View view = uiApp.ActiveUIDocument.ActiveView;
 
-            string filePath = Path.Combine(archpath, "RevitVer.tmp");
+            string filePath = Path.Combine(rootPath, "RevitVer.tmp");
             using (var writer = new StreamWriter(filePath))
             {
                 writer.WriteLine(doc.Application.VersionName);
@@ -37,14 +37,14 @@ namespace ToolBox_v25
                 using (Python.Runtime.Py.GIL())
                 {
                     dynamic sys = Python.Runtime.Py.Import("sys");
-                    string aftabToollPath = archpath + @"\bin\pycfiles\LanvenexRad_ToolBox";
+                    string scriptFolder = rootPath + @"\bin\pycfiles\LanvenexRad_ToolBox";
 
-                    sys.path.append(aftabToollPath);
+                    sys.path.append(scriptFolder);
 
                     dynamic scriptModule = Python.Runtime.Py.Import("LanvenexRad_ToolBox");
-                    scriptModule.LanvenexRad_ToolBox(uiDoc, archpath);
+                    scriptModule.LanvenexRad_ToolBox(uiDoc, rootPath);
 
-                    sys.path.remove(aftabToollPath);
+                    sys.path.remove(scriptFolder);
                 }
 
                 return Result.Succeeded;

@@ -27,8 +27,8 @@ namespace WindAnalysis_v25
     {
         public Autodesk.Revit.UI.Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            string xprtpth = DorleVio.ExportToRad.LocateEXE("lanvenex_initial.exe");
-            ExportToRad.InitializePython(xprtpth);
+            string rootPath = DorleVio.ExportToRad.LocateEXE("lanvenex_initial.exe");
+            ExportToRad.InitializePython(rootPath);
             UIApplication uiapp_main = commandData.Application;
             UIDocument uidoc = uiapp_main.ActiveUIDocument;
             Autodesk.Revit.ApplicationServices.Application app = uiapp_main.Application;
@@ -45,7 +45,7 @@ namespace WindAnalysis_v25
             }
 
 
-            using (StreamWriter writer = new StreamWriter(Path.Combine(xprtpth, "RevitVer.tmp")))
+            using (StreamWriter writer = new StreamWriter(Path.Combine(rootPath, "RevitVer.tmp")))
             {
                 writer.WriteLine(doc.Application.VersionName);
 
@@ -56,11 +56,11 @@ namespace WindAnalysis_v25
                 using (Py.GIL())
                 {
                     dynamic sys = Py.Import("sys");
-                    string path = xprtpth + @"\bin\pycfiles\Rev2OpenFoam";
+                    string path = rootPath + @"\bin\pycfiles\Rev2OpenFoam";
                     sys.path.append(path); // Add the directory containing your Python script
 
                     dynamic myPythonScript = Py.Import("rev2cfd_script");
-                    myPythonScript.windAnalysisPage(uidoc, v, xprtpth);
+                    myPythonScript.windAnalysisPage(uidoc, v, rootPath);
                     sys.path.remove(path); // Remove the directory containing your Python script
                 }
 
