@@ -35,13 +35,13 @@ namespace ApplyMat2visibleElements_v26
                 using (Py.GIL())
                 {
                     dynamic sys = Py.Import("sys");
-                    string path_to_parser_code = lanvenexRootFolder + "\\bin\\pycfiles\\ApplyMat2visibleElements";
-                    sys.path.append(path_to_parser_code);
+                    string scriptFolder = lanvenexRootFolder + "\\bin\\pycfiles\\ApplyMat2visibleElements";
+                    sys.path.append(scriptFolder);
 
                     dynamic pyscript = Py.Import("ApplyMat2visibleElements");
                     pyscript.applyMat2visibleElements(uidoc, view, lanvenexRootFolder);
 
-                    sys.path.remove(path_to_parser_code);
+                    sys.path.remove(scriptFolder);
                 }
                 return Result.Succeeded;
             }

@@ -36,13 +36,13 @@ namespace CreateOuterShell_v26
                 using (Py.GIL())
                 {
                     dynamic sys = Py.Import("sys");
-                    string path_to_parser_code = lanvenexRootFolder + "\\bin\\pycfiles\\createOuterShell";
-                    sys.path.append(path_to_parser_code);
+                    string scriptFolder = lanvenexRootFolder + "\\bin\\pycfiles\\createOuterShell";
+                    sys.path.append(scriptFolder);
 
-                    dynamic cts = Py.Import("createOuterShell");
-                    cts.createOuterShell(uidoc, view, lanvenexRootFolder);
+                    dynamic script = Py.Import("createOuterShell");
+                    script.createOuterShell(uidoc, view, lanvenexRootFolder);
 
-                    sys.path.remove(path_to_parser_code);
+                    sys.path.remove(scriptFolder);
                 }
                 return Result.Succeeded;
             }

@@ -24,7 +24,7 @@ namespace FendaVo
             var uidoc = uiapp.ActiveUIDocument;
             var app = uiapp.Application;
             var doc = uidoc.Document;
-            var UActiveView = uiapp.ActiveUIDocument.ActiveView;
+            var activeView = uiapp.ActiveUIDocument.ActiveView;
             var selection = uidoc.Selection; // Get Current Selection
 
 

@@ -21,9 +21,9 @@ namespace IDF_Energy_v26
     {
         public Autodesk.Revit.UI.Result Execute(ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)
         {
-            string dbp = SysaFen.ExportToRad.LocateEXE("lanvenex_initial.exe");
+            string rootPath = SysaFen.ExportToRad.LocateEXE("lanvenex_initial.exe");
             // Initialize Python engine
-            SysaFen.ExportToRad.InitializePython(dbp);
+            SysaFen.ExportToRad.InitializePython(rootPath);
 
             // Step 1: Get the Revit document and active view
             UIApplication uiApp = commandData.Application;
@@ -49,7 +49,7 @@ namespace IDF_Energy_v26
 
             string revitVersion;
 
-            using (var writer = new StreamWriter(Path.Combine(dbp, "RevitVer.tmp")))
+            using (var writer = new StreamWriter(Path.Combine(rootPath, "RevitVer.tmp")))
             {
                 revitVersion = app.VersionName;
                 writer.WriteLine(revitVersion);
@@ -61,16 +61,16 @@ namespace IDF_Energy_v26
                 {
                     // Add the script folder to the sys.path
                     dynamic sys_dynamicModule = Py.Import("sys");
-                    string ironPythonLibFolder = $@"{dbp}\bin\pycfiles\click2IDF_EnergyAnalysis";
-                    sys_dynamicModule.path.append(ironPythonLibFolder);
+                    string scriptFolder = $@"{rootPath}\bin\pycfiles\click2IDF_EnergyAnalysis";
+                    sys_dynamicModule.path.append(scriptFolder);
 
                     // Import the script as a module
-                    dynamic pyscope = Py.Import("export_rooms2gltf_script");
+                    dynamic script = Py.Import("export_rooms2gltf_script");
 
                     // Call the click2IDF_EnergyAnalysis function in script
-                    pyscope.click2IDF_EnergyAnalysis(uiDoc, activeView, dbp);
+                    script.click2IDF_EnergyAnalysis(uiDoc, activeView, rootPath);
 
-                    sys_dynamicModule.path.remove(ironPythonLibFolder);
+                    sys_dynamicModule.path.remove(scriptFolder);
                 }
 
                 return Autodesk.Revit.UI.Result.Succeeded;

@@ -35,13 +35,13 @@ namespace ImportIESFileToLightFamily_v26
                 using (Py.GIL())
                 {
                     dynamic sys = Py.Import("sys");
-                    string path_to_parser_code = lanvenexRootFolder + "\\bin\\pycfiles\\iesImport2LightFamily";
-                    sys.path.append(path_to_parser_code);
+                    string scriptFolder = lanvenexRootFolder + "\\bin\\pycfiles\\iesImport2LightFamily";
+                    sys.path.append(scriptFolder);
 
                     dynamic pyscript = Py.Import("iesImport");
                     pyscript.iesImport(uidoc, view, lanvenexRootFolder);
 
-                    sys.path.remove(path_to_parser_code);
+                    sys.path.remove(scriptFolder);
                 }
                 return Result.Succeeded;
             }

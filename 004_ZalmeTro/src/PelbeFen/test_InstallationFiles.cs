@@ -24,7 +24,7 @@ namespace PelbeFen
             var uidoc = uiapp.ActiveUIDocument;
             var app = uiapp.Application;
             var doc = uidoc.Document;
-            var UActiveView = uiapp.ActiveUIDocument.ActiveView;
+            var activeView = uiapp.ActiveUIDocument.ActiveView;
 
 
 
@@ -41,8 +41,8 @@ namespace PelbeFen
                     dynamic sys = Py.Import("sys");
                     string file = PathExe + @"\bin\pycfiles\Test_Installation";
                     sys.path.append(file);
-                    dynamic calPtsCreate = Py.Import("test_installation");
-                    calPtsCreate.test_installation(PathExe);
+                    dynamic testInstallation = Py.Import("test_installation");
+                    testInstallation.test_installation(PathExe);
                     sys.path.remove(file);
                 }
                 return Autodesk.Revit.UI.Result.Succeeded;

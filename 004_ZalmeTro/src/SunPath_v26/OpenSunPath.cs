@@ -21,9 +21,9 @@ namespace SunPath_v26
     {
         public Autodesk.Revit.UI.Result Execute(ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)
         {
-            string dbp = SysaFen.ExportToRad.LocateEXE("lanvenex_initial.exe");
+            string rootPath = SysaFen.ExportToRad.LocateEXE("lanvenex_initial.exe");
             // Initialize Python engine
-            SysaFen.ExportToRad.InitializePython(dbp);
+            SysaFen.ExportToRad.InitializePython(rootPath);
 
             // Step 1: Get the Revit document and active view
             UIApplication uiApp = commandData.Application;
@@ -36,7 +36,7 @@ namespace SunPath_v26
 
             string revitVersion;
 
-            using (var writer = new StreamWriter(Path.Combine(dbp, "RevitVer.tmp")))
+            using (var writer = new StreamWriter(Path.Combine(rootPath, "RevitVer.tmp")))
             {
                 revitVersion = app.VersionName;
                 writer.WriteLine(revitVersion);
@@ -48,14 +48,14 @@ namespace SunPath_v26
                 {
                     // Add the script folder to the sys.path
                     dynamic sys_dynamicModule = Py.Import("sys");
-                    string ironPythonLibFolder = $@"{dbp}\bin\pycfiles\Revit2LanvenexSunPath";
-                    sys_dynamicModule.path.append(ironPythonLibFolder);
+                    string scriptFolder = $@"{rootPath}\bin\pycfiles\Revit2LanvenexSunPath";
+                    sys_dynamicModule.path.append(scriptFolder);
 
                     // Step 2 Get Python environment and import module
-                    dynamic pythonGlare = Py.Import("Revit2LanvenexSunPath");
-                    pythonGlare.Revit2LanvenexSunPath(uiDoc, dbp);
+                    dynamic script = Py.Import("Revit2LanvenexSunPath");
+                    script.Revit2LanvenexSunPath(uiDoc, rootPath);
 
-                    sys_dynamicModule.path.remove(ironPythonLibFolder);
+                    sys_dynamicModule.path.remove(scriptFolder);
 
                 } // end Py GIL
 

@@ -25,7 +25,7 @@ namespace SyreLin
             var uidoc = uiapp.ActiveUIDocument;
             var app = uiapp.Application;
             var doc = uidoc.Document;
-            var UActiveView = uiapp.ActiveUIDocument.ActiveView;
+            var activeView = uiapp.ActiveUIDocument.ActiveView;
             var selection = uidoc.Selection; // Get Current Selection
 
             var collector = new FilteredElementCollector(doc);
@@ -52,7 +52,7 @@ namespace SyreLin
                     string file = PathExe + @"\bin\pycfiles\Dat2Rad";
                     sys.path.append(file);
                     dynamic dat2rad = Py.Import("dat2rev_script");
-                    dat2rad.DataToRevit(uidoc, UActiveView, PathExe, false);
+                    dat2rad.DataToRevit(uidoc, activeView, PathExe, false);
                     sys.path.remove(file);
                 }
                 return Autodesk.Revit.UI.Result.Succeeded;

@@ -85,16 +85,16 @@ namespace SysaFen
 
             // Run the main command 
             UIApplication uiapp = commandData.Application;
-            UIDocument doc = uiapp.ActiveUIDocument;
+            UIDocument uidoc = uiapp.ActiveUIDocument;
             Autodesk.Revit.ApplicationServices.Application rvtApp = uiapp.Application;
-            Document revit_doc = doc.Document;
+            Document doc = uidoc.Document;
             Autodesk.Revit.DB.View active_view = uiapp.ActiveUIDocument.ActiveView;
 
 
             // write the version number of the RevitApi to the temporary .tmp file 
             using (StreamWriter sw = new StreamWriter(System.IO.Path.Combine(prog, "RevitVer.tmp")))
             {
-                sw.WriteLine(revit_doc.Application.VersionName);
+                sw.WriteLine(doc.Application.VersionName);
             }
 
             
@@ -110,12 +110,12 @@ namespace SysaFen
                     
                     dynamic export_script = Py.Import("rev2rad_script");
 
-                    string export_result = export_script.RevitToRadiance(doc, active_view, prog, false);
+                    string export_result = export_script.RevitToRadiance(uidoc, active_view, prog, false);
                     
                     if (export_result.Length > 0)
                     {
                         dynamic export_command = Py.Import("Export2Radiance_command");
-                        export_command.Export2Radiance_command(export_result, doc);
+                        export_command.Export2Radiance_command(export_result, uidoc);
                     }
 
                     sys.path.remove(python_path);

@@ -25,7 +25,7 @@ namespace VelsaRen
             var uidoc = uiapp.ActiveUIDocument;
             var app = uiapp.Application;
             var doc = uidoc.Document;
-            var UActiveView = uiapp.ActiveUIDocument.ActiveView;
+            var activeView = uiapp.ActiveUIDocument.ActiveView;
 
 
             var selection = uidoc.Selection; // Get Current Selection
@@ -57,7 +57,7 @@ namespace VelsaRen
                     string file = PathExe + @"\bin\pycfiles\createCalPoints";
                     sys.path.append(file);
                     dynamic calPtsCreate = Py.Import("rev2pts_script");
-                    calPtsCreate.createCalculationPoints(uidoc, UActiveView, PathExe);
+                    calPtsCreate.createCalculationPoints(uidoc, activeView, PathExe);
                     sys.path.remove(file);
                 }
                 return Autodesk.Revit.UI.Result.Succeeded;

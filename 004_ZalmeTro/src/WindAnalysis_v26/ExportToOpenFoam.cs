@@ -22,8 +22,8 @@ namespace WindAnalysis_v26
     {
         public Autodesk.Revit.UI.Result Execute(ExternalCommandData commandData, ref string message, Autodesk.Revit.DB.ElementSet elements)
         {
-            string dbp = SysaFen.ExportToRad.LocateEXE("lanvenex_initial.exe");
-            SysaFen.ExportToRad.InitializePython(dbp);
+            string rootPath = SysaFen.ExportToRad.LocateEXE("lanvenex_initial.exe");
+            SysaFen.ExportToRad.InitializePython(rootPath);
 
             // Step 1: Get the Revit document and active view
             UIApplication uiApp = commandData.Application;
@@ -49,7 +49,7 @@ namespace WindAnalysis_v26
 
             string revitVersion;
 
-            using (var writer = new StreamWriter(Path.Combine(dbp, "RevitVer.tmp")))
+            using (var writer = new StreamWriter(Path.Combine(rootPath, "RevitVer.tmp")))
             {
                 revitVersion = app.VersionName;
                 writer.WriteLine(revitVersion);
@@ -61,20 +61,20 @@ namespace WindAnalysis_v26
                 {
                     // Add the script folder to the sys.path
                     dynamic sys_dynamicModule = Py.Import("sys");
-                    string ironPythonLibFolder = $@"{dbp}\bin\pycfiles\Rev2OpenFoam";
-                    sys_dynamicModule.path.append(ironPythonLibFolder);
+                    string scriptFolder = $@"{rootPath}\bin\pycfiles\Rev2OpenFoam";
+                    sys_dynamicModule.path.append(scriptFolder);
 
                     // Import the script as a module
-                    dynamic pyscope = Py.Import("rev2cfd_script");
+                    dynamic script = Py.Import("rev2cfd_script");
 
                     // Call the windAnalysisPage function in script
                     try
                     {
-                        pyscope.windAnalysisPage(uiDoc, activeView, dbp);
+                        script.windAnalysisPage(uiDoc, activeView, rootPath);
                     }
                     finally
                     {
-                        sys_dynamicModule.path.remove(ironPythonLibFolder);
+                        sys_dynamicModule.path.remove(scriptFolder);
                     }
                 }
 
