@@ -75,9 +75,9 @@ namespace AftabEvlaglare_v17
 
 
             engine.Runtime.LoadAssembly(Assembly.LoadFile(dllpath));
-            dynamic runPath = Python.ImportModule(engine.Runtime, "Revit2Evalglare");
+            dynamic module = Python.ImportModule(engine.Runtime, "Revit2Evalglare");
 
-            runPath.RevitToEvalglare(uiDoc,dir);
+            module.RevitToEvalglare(uiDoc,dir);
 
             return Autodesk.Revit.UI.Result.Succeeded;
 

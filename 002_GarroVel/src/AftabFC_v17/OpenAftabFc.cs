@@ -81,9 +81,9 @@ namespace AftabFC_v17
 
 
             engine.Runtime.LoadAssembly(Assembly.LoadFile(dllpath));
-            dynamic runPath = Python.ImportModule(engine.Runtime, "Revit2AftabFc");
+            dynamic module = Python.ImportModule(engine.Runtime, "Revit2AftabFc");
 
-            runPath.RevitToAftab(uiDoc, dir);
+            module.RevitToAftab(uiDoc, dir);
 
             return Autodesk.Revit.UI.Result.Succeeded;
 

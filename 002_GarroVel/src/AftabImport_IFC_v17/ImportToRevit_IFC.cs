@@ -81,10 +81,10 @@ namespace AftabImport_IFC_v17
 
 
 		engine.Runtime.LoadAssembly(Assembly.LoadFile(dllpath));
-			dynamic runPath = Python.ImportModule(engine.Runtime, "Data2Revit");
+			dynamic module = Python.ImportModule(engine.Runtime, "Data2Revit");
 		
 
-		runPath.DataToRevit(uiDoc, activeView, dir, false);
+		module.DataToRevit(uiDoc, activeView, dir, false);
 
 		return Autodesk.Revit.UI.Result.Succeeded;
 

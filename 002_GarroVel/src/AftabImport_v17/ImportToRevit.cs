@@ -79,10 +79,10 @@ namespace AftabImport_v17
 
 
 		engine.Runtime.LoadAssembly(Assembly.LoadFile(dllpath));
-			dynamic runPath = Python.ImportModule(engine.Runtime, "Data2Revit_2017");
+			dynamic module = Python.ImportModule(engine.Runtime, "Data2Revit_2017");
 
 
-		runPath.DataToRevit(uiDoc, activeView, dir,false);
+		module.DataToRevit(uiDoc, activeView, dir,false);
 
 		return Autodesk.Revit.UI.Result.Succeeded;
 

@@ -79,10 +79,10 @@ namespace Aftab_calPointsCreation_IFC_v17
 
 
 		engine.Runtime.LoadAssembly(Assembly.LoadFile(dllpath));
-			dynamic runPath = Python.ImportModule(engine.Runtime, "createCalculationPoints");
+			dynamic module = Python.ImportModule(engine.Runtime, "createCalculationPoints");
 		
 
-		runPath.createCalculationPoints(uiDoc, activeView, dir);
+		module.createCalculationPoints(uiDoc, activeView, dir);
 
 		return Autodesk.Revit.UI.Result.Succeeded;
 

@@ -41,10 +41,10 @@ namespace ApplyMat2visibleElements_v17
                 outputFile.WriteLine(RevitVer);
             }
 
-            string CurrListenerPath = System.IO.Path.Combine(LanvenexPath, "ApplyMat2visibleElements.dll");
-            enginLanvenex.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(CurrListenerPath));
-            dynamic Lanvenex = Python.ImportModule(enginLanvenex.Runtime, "ApplyMat2visibleElements");
-            Lanvenex.applyMat2visibleElements(uiDoc, acview, LanvenexPath); // pass LanvenexPath to script
+            string dllpath = System.IO.Path.Combine(LanvenexPath, "ApplyMat2visibleElements.dll");
+            enginLanvenex.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(dllpath));
+            dynamic module = Python.ImportModule(enginLanvenex.Runtime, "ApplyMat2visibleElements");
+            module.applyMat2visibleElements(uiDoc, acview, LanvenexPath); // pass LanvenexPath to script
 
 
             return Result.Succeeded;

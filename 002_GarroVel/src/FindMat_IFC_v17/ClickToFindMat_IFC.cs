@@ -70,9 +70,9 @@ namespace FindMat_IFC_v17
 
 
 		engine.Runtime.LoadAssembly(Assembly.LoadFile(dllpath));
-			dynamic runPath = Python.ImportModule(engine.Runtime, "Click2findMat");
+			dynamic module = Python.ImportModule(engine.Runtime, "Click2findMat");
 
-		runPath.Click2findMaterial(uiDoc, activeView, dir);
+		module.Click2findMaterial(uiDoc, activeView, dir);
 
 		return Autodesk.Revit.UI.Result.Succeeded;
 

@@ -41,10 +41,10 @@ namespace FloorByTopo_v17
                 outputFile.WriteLine(RevitVer);
             }
 
-            string CurrListenerPath = System.IO.Path.Combine(LanvenexPath, "FloorByTopo.dll");
-            enginLanvenex.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(CurrListenerPath));
-            dynamic Lanvenex = Python.ImportModule(enginLanvenex.Runtime, "FloorByTopo");
-            Lanvenex.floorFromTopography(uiDoc, acview, LanvenexPath); // pass LanvenexPath to script
+            string dllpath = System.IO.Path.Combine(LanvenexPath, "FloorByTopo.dll");
+            enginLanvenex.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(dllpath));
+            dynamic module = Python.ImportModule(enginLanvenex.Runtime, "FloorByTopo");
+            module.floorFromTopography(uiDoc, acview, LanvenexPath); // pass LanvenexPath to script
 
 
             return Result.Succeeded;

@@ -79,8 +79,8 @@ namespace GarroVel
             // Load the compiled Python module into the engine
             SEngine.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(dllpath));
             
-            dynamic GetMethod = Python.ImportModule(SEngine.Runtime, "Revit2Rad_2017");
-            GetMethod.RevitToRadiance(uidoc, activeview, radpath, false);
+            dynamic module = Python.ImportModule(SEngine.Runtime, "Revit2Rad_2017");
+            module.RevitToRadiance(uidoc, activeview, radpath, false);
 
             return Autodesk.Revit.UI.Result.Succeeded;
         }

@@ -41,10 +41,10 @@ namespace ImportIESFileToLightFamily_19
                 outputFile.WriteLine(RevitVer);
             }
 
-            string CurrListenerPath = System.IO.Path.Combine(LanvenexPath, "iesImport.dll");
-            enginLanvenex.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(CurrListenerPath));
-            dynamic Lanvenex = Python.ImportModule(enginLanvenex.Runtime, "iesImport");
-            Lanvenex.iesImport(uiDoc, acview, LanvenexPath); // pass LanvenexPath to script
+            string dllpath = System.IO.Path.Combine(LanvenexPath, "iesImport.dll");
+            enginLanvenex.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(dllpath));
+            dynamic module = Python.ImportModule(enginLanvenex.Runtime, "iesImport");
+            module.iesImport(uiDoc, acview, LanvenexPath); // pass LanvenexPath to script
 
 
             return Result.Succeeded;

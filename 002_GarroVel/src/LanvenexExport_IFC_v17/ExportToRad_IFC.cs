@@ -41,10 +41,10 @@ namespace LanvenexExport_IFC_v17
                 outputFile.WriteLine(RevitVer);
             }
 
-            string CurrListenerPath = System.IO.Path.Combine(LanvenexPath, "Revit2Rad_IFC.dll");
-            enginLanvenex.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(CurrListenerPath));
-            dynamic Lanvenex = Python.ImportModule(enginLanvenex.Runtime, "Revit2Rad");
-            Lanvenex.RevitToRadiance(uiDoc, acview, LanvenexPath, false); // pass LanvenexPath to script
+            string dllpath = System.IO.Path.Combine(LanvenexPath, "Revit2Rad_IFC.dll");
+            enginLanvenex.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(dllpath));
+            dynamic module = Python.ImportModule(enginLanvenex.Runtime, "Revit2Rad");
+            module.RevitToRadiance(uiDoc, acview, LanvenexPath, false); // pass LanvenexPath to script
 
 
             return Result.Succeeded;

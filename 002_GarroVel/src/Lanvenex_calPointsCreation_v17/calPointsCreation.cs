@@ -41,10 +41,10 @@ namespace Lanvenex_calPointsCreation_v17
                 outputFile.WriteLine(RevitVer);
             }
 
-            string CurrListenerPath = System.IO.Path.Combine(LanvenexPath, "createCalculationPoints_2017.dll");
-            enginLanvenex.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(CurrListenerPath));
-            dynamic Lanvenex = Python.ImportModule(enginLanvenex.Runtime, "createCalculationPoints_2017");
-            Lanvenex.createCalculationPoints(uiDoc, acview, LanvenexPath); // pass LanvenexPath to script
+            string dllpath = System.IO.Path.Combine(LanvenexPath, "createCalculationPoints_2017.dll");
+            enginLanvenex.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(dllpath));
+            dynamic module = Python.ImportModule(enginLanvenex.Runtime, "createCalculationPoints_2017");
+            module.createCalculationPoints(uiDoc, acview, LanvenexPath); // pass LanvenexPath to script
 
 
             return Result.Succeeded;

@@ -30,10 +30,10 @@ namespace Lanvenex_testInstallation_v17
                 outputFile.WriteLine(RevitVer);
             }
 
-            string CurrListenerPath = System.IO.Path.Combine(LanvenexPath, "test_installation_2017.dll");
-            enginLanvenex.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(CurrListenerPath));
-            dynamic Lanvenex = Python.ImportModule(enginLanvenex.Runtime, "test_installation_2017");
-            Lanvenex.test_installation(LanvenexPath); // pass LanvenexPath to script
+            string dllpath = System.IO.Path.Combine(LanvenexPath, "test_installation_2017.dll");
+            enginLanvenex.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(dllpath));
+            dynamic module = Python.ImportModule(enginLanvenex.Runtime, "test_installation_2017");
+            module.test_installation(LanvenexPath); // pass LanvenexPath to script
 
 
             return Result.Succeeded;

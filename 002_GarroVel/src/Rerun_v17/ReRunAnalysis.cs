@@ -41,10 +41,10 @@ namespace Rerun_v17
                 outputFile.WriteLine(RevitVer);
             }
 
-            string CurrListenerPath = System.IO.Path.Combine(LanvenexPath, "reDoSimulation.dll");
-            enginLanvenex.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(CurrListenerPath));
-            dynamic Lanvenex = Python.ImportModule(enginLanvenex.Runtime, "reDoSimulation");
-            Lanvenex.reDoSimulation(uiDoc, acview, LanvenexPath); // pass LanvenexPath to script
+            string dllpath = System.IO.Path.Combine(LanvenexPath, "reDoSimulation.dll");
+            enginLanvenex.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(dllpath));
+            dynamic module = Python.ImportModule(enginLanvenex.Runtime, "reDoSimulation");
+            module.reDoSimulation(uiDoc, acview, LanvenexPath); // pass LanvenexPath to script
 
 
             return Result.Succeeded;

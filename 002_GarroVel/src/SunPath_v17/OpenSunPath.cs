@@ -30,10 +30,10 @@ namespace SunPath_v17
                 outputFile.WriteLine(RevitVer);
             }
 
-            string CurrListenerPath = System.IO.Path.Combine(LanvenexPath, "Revit2LanvenexSunPath.dll");
-            enginLanvenex.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(CurrListenerPath));
-            dynamic Lanvenex = Python.ImportModule(enginLanvenex.Runtime, "Revit2LanvenexSunPath");
-            Lanvenex.Revit2LanvenexSunPath(uiDoc, LanvenexPath); // pass LanvenexPath to script
+            string dllpath = System.IO.Path.Combine(LanvenexPath, "Revit2LanvenexSunPath.dll");
+            enginLanvenex.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(dllpath));
+            dynamic module = Python.ImportModule(enginLanvenex.Runtime, "Revit2LanvenexSunPath");
+            module.Revit2LanvenexSunPath(uiDoc, LanvenexPath); // pass LanvenexPath to script
 
 
             return Result.Succeeded;

@@ -30,10 +30,10 @@ namespace ToolBox_v17
                 outputFile.WriteLine(RevitVer);
             }
 
-            string CurrListenerPath = System.IO.Path.Combine(LanvenexPath, "LanvenexRad_ToolBox.dll");
-            enginLanvenex.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(CurrListenerPath));
-            dynamic Lanvenex = Python.ImportModule(enginLanvenex.Runtime, "LanvenexRad_ToolBox");
-            Lanvenex.LanvenexRad_ToolBox(uiDoc, LanvenexPath); // pass LanvenexPath to script
+            string dllpath = System.IO.Path.Combine(LanvenexPath, "LanvenexRad_ToolBox.dll");
+            enginLanvenex.Runtime.LoadAssembly(System.Reflection.Assembly.LoadFile(dllpath));
+            dynamic module = Python.ImportModule(enginLanvenex.Runtime, "LanvenexRad_ToolBox");
+            module.LanvenexRad_ToolBox(uiDoc, LanvenexPath); // pass LanvenexPath to script
 
 
             return Result.Succeeded;

@@ -70,9 +70,9 @@ namespace ViewUpdate_v17
 
 
 		engine.Runtime.LoadAssembly(Assembly.LoadFile(dllpath));
-			dynamic runPath = Python.ImportModule(engine.Runtime, "Revit2updateView");
+			dynamic module = Python.ImportModule(engine.Runtime, "Revit2updateView");
 
-		runPath.Revit2updateViewInterface(uiDoc,dir);
+		module.Revit2updateViewInterface(uiDoc,dir);
 
 		return Autodesk.Revit.UI.Result.Succeeded;
 		}

@@ -68,14 +68,14 @@ namespace ElbeLio
             string pyritPath = Path.Combine(work_dir, "RevitToRadiance.dll");
             scriptEngine.Runtime.LoadAssembly(Assembly.LoadFile(pyritPath));
             dynamic pyrit = Python.ImportModule(scriptEngine.Runtime, "RevitToRadiance");
-            string hostexe_dir;
-            hostexe_dir = pyrit.RevitToRadiance(uidoc, view, work_dir, false);
-            if (hostexe_dir.Length > 0)
+            string info;
+            info = pyrit.RevitToRadiance(uidoc, view, work_dir, false);
+            if (info.Length > 0)
             {
                 string pyritPath2 = Path.Combine(work_dir, "Export2Radiance_command.dll");
                 scriptEngine.Runtime.LoadAssembly(Assembly.LoadFile(pyritPath2));
                 dynamic pyrit2 = Python.ImportModule(scriptEngine.Runtime, "Export2Radiance_command");
-                pyrit2.Export2Radiance_command(hostexe_dir, uidoc);
+                pyrit2.Export2Radiance_command(info, uidoc);
             }
 
             return Result.Succeeded;
