@@ -25,7 +25,7 @@ namespace IDF_Energy_v26
             // Initialize Python engine
             SysaFen.ExportToRad.InitializePython(rootPath);
 
-            // Step 1: Get the Revit document and active view
+            // Get the Revit document and active view
             UIApplication uiApp = commandData.Application;
             UIDocument uiDoc = uiApp.ActiveUIDocument;
             Autodesk.Revit.ApplicationServices.Application app = uiApp.Application;
@@ -47,12 +47,9 @@ namespace IDF_Energy_v26
             }
 
 
-            string revitVersion;
-
             using (var writer = new StreamWriter(Path.Combine(rootPath, "RevitVer.tmp")))
             {
-                revitVersion = app.VersionName;
-                writer.WriteLine(revitVersion);
+                writer.WriteLine(app.VersionName);
             }
 
             try
@@ -60,9 +57,9 @@ namespace IDF_Energy_v26
                 using (Py.GIL())
                 {
                     // Add the script folder to the sys.path
-                    dynamic sys_dynamicModule = Py.Import("sys");
+                    dynamic sys = Py.Import("sys");
                     string scriptFolder = $@"{rootPath}\bin\pycfiles\click2IDF_EnergyAnalysis";
-                    sys_dynamicModule.path.append(scriptFolder);
+                    sys.path.append(scriptFolder);
 
                     // Import the script as a module
                     dynamic script = Py.Import("export_rooms2gltf_script");
@@ -70,7 +67,7 @@ namespace IDF_Energy_v26
                     // Call the click2IDF_EnergyAnalysis function in script
                     script.click2IDF_EnergyAnalysis(uiDoc, activeView, rootPath);
 
-                    sys_dynamicModule.path.remove(scriptFolder);
+                    sys.path.remove(scriptFolder);
                 }
 
                 return Autodesk.Revit.UI.Result.Succeeded;

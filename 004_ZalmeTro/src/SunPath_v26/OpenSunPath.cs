@@ -25,7 +25,7 @@ namespace SunPath_v26
             // Initialize Python engine
             SysaFen.ExportToRad.InitializePython(rootPath);
 
-            // Step 1: Get the Revit document and active view
+            // Get the Revit document and active view
             UIApplication uiApp = commandData.Application;
             UIDocument uiDoc = uiApp.ActiveUIDocument;
             Autodesk.Revit.ApplicationServices.Application app = uiApp.Application;
@@ -34,12 +34,9 @@ namespace SunPath_v26
             Autodesk.Revit.DB.View activeView = uiApp.ActiveUIDocument.ActiveView;
 
 
-            string revitVersion;
-
             using (var writer = new StreamWriter(Path.Combine(rootPath, "RevitVer.tmp")))
             {
-                revitVersion = app.VersionName;
-                writer.WriteLine(revitVersion);
+                writer.WriteLine(app.VersionName);
             }
 
             try
@@ -47,15 +44,15 @@ namespace SunPath_v26
                 using (Py.GIL())
                 {
                     // Add the script folder to the sys.path
-                    dynamic sys_dynamicModule = Py.Import("sys");
+                    dynamic sys = Py.Import("sys");
                     string scriptFolder = $@"{rootPath}\bin\pycfiles\Revit2LanvenexSunPath";
-                    sys_dynamicModule.path.append(scriptFolder);
+                    sys.path.append(scriptFolder);
 
-                    // Step 2 Get Python environment and import module
+                    // Get Python environment and import module
                     dynamic script = Py.Import("Revit2LanvenexSunPath");
                     script.Revit2LanvenexSunPath(uiDoc, rootPath);
 
-                    sys_dynamicModule.path.remove(scriptFolder);
+                    sys.path.remove(scriptFolder);
 
                 } // end Py GIL
 

@@ -25,7 +25,7 @@ namespace WindAnalysis_v26
             string rootPath = SysaFen.ExportToRad.LocateEXE("lanvenex_initial.exe");
             SysaFen.ExportToRad.InitializePython(rootPath);
 
-            // Step 1: Get the Revit document and active view
+            // Get the Revit document and active view
             UIApplication uiApp = commandData.Application;
             UIDocument uiDoc = uiApp.ActiveUIDocument;
             Autodesk.Revit.ApplicationServices.Application app = uiApp.Application;
@@ -47,12 +47,9 @@ namespace WindAnalysis_v26
             }
 
 
-            string revitVersion;
-
             using (var writer = new StreamWriter(Path.Combine(rootPath, "RevitVer.tmp")))
             {
-                revitVersion = app.VersionName;
-                writer.WriteLine(revitVersion);
+                writer.WriteLine(app.VersionName);
             }
 
             try
@@ -60,9 +57,9 @@ namespace WindAnalysis_v26
                 using (Py.GIL())
                 {
                     // Add the script folder to the sys.path
-                    dynamic sys_dynamicModule = Py.Import("sys");
+                    dynamic sys = Py.Import("sys");
                     string scriptFolder = $@"{rootPath}\bin\pycfiles\Rev2OpenFoam";
-                    sys_dynamicModule.path.append(scriptFolder);
+                    sys.path.append(scriptFolder);
 
                     // Import the script as a module
                     dynamic script = Py.Import("rev2cfd_script");
@@ -74,7 +71,7 @@ namespace WindAnalysis_v26
                     }
                     finally
                     {
-                        sys_dynamicModule.path.remove(scriptFolder);
+                        sys.path.remove(scriptFolder);
                     }
                 }
 
